@@ -1,0 +1,254 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+[Serializable]
+public class AboutScript : MonoBehaviour
+{
+    private float multiX;
+
+    private float multiY;
+
+    private GameObject titulo;
+
+    private GameObject copyright;
+
+    private GameObject play;
+
+    private GameObject twitter;
+
+    private GameObject plus;
+
+    private GameObject facebook;
+
+    private GameObject web;
+
+    private GameObject adMobPluginLicense;
+
+    private GameObject lgpl3;
+
+    private GameObject graphics;
+
+    private GameObject code;
+
+    private GameObject music;
+
+    private GameObject calnemex;
+
+    private GameObject pridabex;
+
+    private GameObject jason;
+
+    private GameObject audionautix;
+
+    private GameObject negro;
+
+    private bool exiting;
+
+    private string version;
+
+    private GameObject easterEgg;
+
+    private int easterClicks;
+
+    public AboutScript()
+    {
+    }
+    public virtual void Start()
+    {
+        this.easterEgg = GameObject.Find("EasterEgg");
+        this.negro = GameObject.Find("Negro");
+        Color x;
+        // The black overlay starts fully opaque so Update can fade the screen in from black.
+        x = this.negro.guiTexture.color;
+        x.a = 1;
+        this.negro.guiTexture.color = x;
+        this.exiting = false;
+        // Layout is authored for 1280x720. On a 1920x1080 screen multiX is 1.5, so the 96-point
+        // title becomes 144. Only multiX sizes the fonts, and multiY is never read.
+        this.multiX = UnityEngine.Camera.main.pixelWidth / 1280.0F;
+        this.multiY = UnityEngine.Camera.main.pixelHeight / 720.0F;
+        this.titulo = GameObject.Find("Titulo");
+        this.copyright = GameObject.Find("Copyright");
+        this.play = GameObject.Find("Play");
+        this.plus = GameObject.Find("Plus");
+        this.twitter = GameObject.Find("Twitter");
+        this.facebook = GameObject.Find("Facebook");
+        this.web = GameObject.Find("Web");
+        this.adMobPluginLicense = GameObject.Find("AdMobPluginLicense");
+        this.lgpl3 = GameObject.Find("LGPL3");
+        this.graphics = GameObject.Find("Graphics");
+        this.code = GameObject.Find("Code");
+        this.music = GameObject.Find("Music");
+        this.calnemex = GameObject.Find("CreditArtist");
+        this.pridabex = GameObject.Find("CreditCoder");
+        this.jason = GameObject.Find("CreditComposer");
+        this.audionautix = GameObject.Find("Audionautix");
+        // The build number is appended to the stored version string. With Version "1.2" and Build
+        // 7 the title reads "Keep 'em up 1.2 (build 7)". If neither pref is set it reads " (build
+        // 0)".
+        this.version = PlayerPrefs.GetString("Version", string.Empty);
+        this.version = this.version + " (build " + PlayerPrefs.GetInt("Build", 0) + ")";
+        ((GUIText)(this.titulo.guiText)).text = "Keep 'em up " + this.version;
+        ((GUIText)(this.titulo.guiText)).fontSize = ((int)(System.Math.Truncate((96 * this.multiX))));
+        ((GUIText)(this.copyright.guiText)).fontSize = ((int)(System.Math.Truncate((64 * this.multiX))));
+        ((GUIText)(this.play.guiText)).fontSize = ((int)(System.Math.Truncate((64 * this.multiX))));
+        ((GUIText)(this.plus.guiText)).fontSize = ((int)(System.Math.Truncate((64 * this.multiX))));
+        ((GUIText)(this.twitter.guiText)).fontSize = ((int)(System.Math.Truncate((64 * this.multiX))));
+        ((GUIText)(this.facebook.guiText)).fontSize = ((int)(System.Math.Truncate((64 * this.multiX))));
+        ((GUIText)(this.web.guiText)).fontSize = ((int)(System.Math.Truncate((64 * this.multiX))));
+        ((GUIText)(this.adMobPluginLicense.guiText)).fontSize = ((int)(System.Math.Truncate((36 * this.multiX))));
+        ((GUIText)(this.lgpl3.guiText)).fontSize = ((int)(System.Math.Truncate((36 * this.multiX))));
+        ((GUIText)(this.graphics.guiText)).fontSize = ((int)(System.Math.Truncate((64 * this.multiX))));
+        ((GUIText)(this.code.guiText)).fontSize = ((int)(System.Math.Truncate((64 * this.multiX))));
+        ((GUIText)(this.music.guiText)).fontSize = ((int)(System.Math.Truncate((64 * this.multiX))));
+        ((GUIText)(this.calnemex.guiText)).fontSize = ((int)(System.Math.Truncate((48 * this.multiX))));
+        ((GUIText)(this.pridabex.guiText)).fontSize = ((int)(System.Math.Truncate((48 * this.multiX))));
+        ((GUIText)(this.jason.guiText)).fontSize = ((int)(System.Math.Truncate((48 * this.multiX))));
+        ((GUIText)(this.audionautix.guiText)).fontSize = ((int)(System.Math.Truncate((32 * this.multiX))));
+        // Premium players get empty licence texts. An empty text should give the HitTest in click
+        // nothing to hit, so those links stop responding.
+        if (PlayerPrefs.GetInt("Premium", 0) == 1)
+        {
+            ((GUIText)(this.adMobPluginLicense.guiText)).text = string.Empty;
+            ((GUIText)(this.lgpl3.guiText)).text = string.Empty;
+        }
+    }
+    public virtual void Update()
+    {
+        Touch a;
+        float x;
+        Color y;
+        float aa;
+        Color af;
+        if (!this.exiting)
+        {
+            // The fade runs at one alpha unit per second and is clamped at 0. A full fade-in takes
+            // about one second.
+            if (!(this.negro.guiTexture.color.a <= 0))
+            {
+                x = Mathf.Max(0f, this.negro.guiTexture.color.a - Time.deltaTime);
+                y = this.negro.guiTexture.color;
+                y.a = x;
+                this.negro.guiTexture.color = y;
+            }
+        }
+        if (this.exiting)
+        {
+            // The fade-out is clamped at 1 and lasts about a second, which lines up with the
+            // one-second wait in escape before the scene loads.
+            if (!(this.negro.guiTexture.color.a >= 1))
+            {
+                aa = Mathf.Min(1f, this.negro.guiTexture.color.a + Time.deltaTime);
+                af = this.negro.guiTexture.color;
+                af.a = aa;
+                this.negro.guiTexture.color = af;
+            }
+        }
+        if (SystemInfo.deviceType == DeviceType.Desktop && Input.GetMouseButtonDown(0))
+        {
+            this.click(Input.mousePosition);
+        }
+        // On handhelds only the first touch is read, and only on the frame it begins, so a held
+        // finger does not repeat the click.
+        if (SystemInfo.deviceType == DeviceType.Handheld && Input.touchCount > 0)
+        {
+            a = (Input.touches[0]);
+            if (a.phase == TouchPhase.Began)
+            {
+                this.click(((Vector3)(a.position)));
+            }
+        }
+        if (Input.GetKeyDown("escape"))
+        {
+            // Each Escape press starts a new coroutine, and nothing here blocks a second one while
+            // the first is waiting.
+            this.StartCoroutine_Auto(this.escape());
+        }
+    }
+    public virtual IEnumerator escape()
+    {
+        ((AudioSource)(this.audio)).Play();
+        this.exiting = true;
+        yield return new WaitForSeconds(1);
+        // The menu scene name depends on the stored language. If Idioma is unset, the name is just
+        // "MenuPrincipal_".
+        Application.LoadLevel("MenuPrincipal_" + PlayerPrefs.GetString("Idioma"));
+    }
+    /// <summary>
+    /// Each link is checked separately, so overlapping texts could open more than one link from a
+    /// single tap.
+    /// </summary>
+    public virtual void click(Vector3 pos)
+    {
+        if (((GUIElement)(this.play.guiText)).HitTest(pos))
+        {
+            ((AudioSource)(this.audio)).Play();
+            Application.OpenURL("http://play.google.com/store/search?q=pub:El Rallerix Games");
+        }
+        if (((GUIElement)(this.plus.guiText)).HitTest(pos))
+        {
+            ((AudioSource)(this.audio)).Play();
+            Application.OpenURL("https://plus.google.com/000000000000000000000");
+        }
+        if (((GUIElement)(this.twitter.guiText)).HitTest(pos))
+        {
+            ((AudioSource)(this.audio)).Play();
+            Application.OpenURL("https://twitter.com/ElRallerixGames");
+        }
+        if (((GUIElement)(this.facebook.guiText)).HitTest(pos))
+        {
+            ((AudioSource)(this.audio)).Play();
+            Application.OpenURL("http://www.facebook.com/pages/El-Rallerix-Games/000000000000000");
+        }
+        if (((GUIElement)(this.web.guiText)).HitTest(pos))
+        {
+            ((AudioSource)(this.audio)).Play();
+            Application.OpenURL("http://www.elbotxogames.example");
+        }
+        if (((GUIElement)(this.adMobPluginLicense.guiText)).HitTest(pos))
+        {
+            ((AudioSource)(this.audio)).Play();
+            Application.OpenURL("https://github.com/plugin-author/admob-unity-plugin/");
+        }
+        if (((GUIElement)(this.lgpl3.guiText)).HitTest(pos))
+        {
+            ((AudioSource)(this.audio)).Play();
+            Application.OpenURL("http://www.gnu.org/licenses/lgpl-3.0.txt");
+        }
+        // The hidden unlock works only when the Prueba pref is 1.
+        if (PlayerPrefs.GetInt("Prueba", 0) == 1 && ((GUIElement)(this.easterEgg.guiTexture)).HitTest(pos))
+        {
+            float a;
+            Color x;
+            // Taps count only while the egg's alpha is below 0.4. After the unlock the alpha is
+            // set to 0.5, so later taps skip counting and fall through to the reset below.
+            if (!(this.easterEgg.guiTexture.color.a >= 0.4F))
+            {
+                this.easterClicks++;
+                // On the 20th tap in a row the counter returns to zero and UnlockAllLevels is
+                // stored. The egg's alpha goes to 0.5 as a visible sign that the unlock happened.
+                if (this.easterClicks >= 20)
+                {
+                    ((AudioSource)(this.audio)).Play();
+                    this.easterClicks = 0;
+                    PlayerPrefs.SetInt("UnlockAllLevels", 1);
+                    a = 0.5F;
+                    x = this.easterEgg.guiTexture.color;
+                    x.a = a;
+                    this.easterEgg.guiTexture.color = x;
+                }
+                // Returning here keeps a counted tap from reaching the reset at the end of the
+                // method.
+                return;
+            }
+        }
+        // Any tap that does not count toward the hidden unlock resets the counter to zero. That
+        // covers a miss, a tap outside test mode, and a tap once the egg is already lit. So the 20
+        // taps must come in an unbroken run on the egg.
+        this.easterClicks = 0;
+    }
+    public virtual void Main()
+    {
+    }
+}
