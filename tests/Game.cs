@@ -1,0 +1,55 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Runs the player on typed commands, as a person would, each run a fresh process in
+/// effect: its own folder and PlayerPrefs file, and the scripts' static fields at their start.</summary>
+public class Game
+{
+	public readonly string Folder = Directory.CreateTempSubdirectory("game").FullName;
+	public string Output = "";
+
+	public Game(string language = "en-US")
+	{
+		CultureInfo.CurrentUICulture = new CultureInfo(language);
+		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Folder, "prefs.txt"));
+		Directory.SetCurrentDirectory(Folder);
+	}
+
+	/// <summary>Runs the player from its first scene; returns what it printed.</summary>
+	public string Run(string commands, params string[] args)
+	{
+		foreach (FieldInfo f in typeof(JuegoScript).Assembly.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
+			if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+		var output = new StringWriter();
+		Player.Run(args, new StringReader(commands.Replace("; ", "\n")), output);
+		Output = output.ToString();
+		Assert.DoesNotContain("error", Output);
+		return Output;
+	}
+
+	/// <summary>Writes integer PlayerPrefs ("Key=1; Other=2") before a run, as an earlier run left them.</summary>
+	public void Prefs(string pairs)
+	{
+		File.WriteAllLines(Path.Combine(Folder, "prefs.txt"), pairs.Split("; ").Select(p => p.Replace("=", "\tint\t")));
+	}
+
+	/// <summary>A stored PlayerPrefs value, as the file holds it ("" when absent).</summary>
+	public string Pref(string key)
+	{
+		string line = File.ReadAllLines(Path.Combine(Folder, "prefs.txt")).FirstOrDefault(l => l.StartsWith(key + "\t"));
+		return line == null ? "" : line.Split('\t')[2];
+	}
+
+	/// <summary>The last line of show's output about one element.</summary>
+	public string Shown(string name)
+	{
+		return Output.Split('\n').Last(l => l.StartsWith("gui " + name + " ") || l.StartsWith("object " + name + " ") || l.StartsWith("drawn ") && l.Contains("\"" + name + "\""));
+	}
+}
