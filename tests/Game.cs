@@ -47,6 +47,14 @@ public class Game
 		return line == null ? "" : line.Split('\t')[2];
 	}
 
+	/// <summary>What the last run printed after the last time it printed marker.</summary>
+	public string After(string marker)
+	{
+		int at = Output.LastIndexOf(marker);
+		Assert.True(at >= 0, marker + " never printed");
+		return Output.Substring(at + marker.Length);
+	}
+
 	/// <summary>The last line of show's output about one element.</summary>
 	public string Shown(string name)
 	{

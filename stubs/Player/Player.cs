@@ -106,7 +106,10 @@ public static class Player
 		foreach (GuiItem item in Engine.LastGui)
 			output.WriteLine("drawn " + item.kind + " \"" + item.text + "\" " + item.color);
 		foreach (GameObject go in Engine.SceneObjects.Where(g => g.activeInHierarchy && (g.GetComponent<Renderer>() != null || g.GetComponent<Collider>() != null)))
-			output.WriteLine("object " + go.name + " " + go.transform.position);
+		{
+			Renderer look = go.GetComponent<Renderer>();
+			output.WriteLine("object " + go.name + " " + go.transform.position + (look != null && look.material != null ? " material=" + look.material.name : ""));
+		}
 	}
 
 	// The scenes, composed as their scripts expect them.

@@ -24,7 +24,10 @@ namespace UnityEngine
 		internal static readonly List<GameObject> scene = new List<GameObject>();
 		internal static string pendingLoad;
 		internal static int loadedLevel;
-		internal static float realTime, physicsTime;
+		internal static float realTime;
+		/// <summary>Scaled time, kept in double so that waits end on the frame they should.</summary>
+		internal static double now, physicsTime;
+		const double Slack = 1e-5;
 		internal static int frameCount, cells;
 		internal static bool pointerDown;
 		internal static Vector3 pointer;
@@ -32,11 +35,11 @@ namespace UnityEngine
 		internal static readonly HashSet<string> keys = new HashSet<string>();
 		internal static List<GuiItem> gui = new List<GuiItem>();
 
-		class Routine { public MonoBehaviour owner; public IEnumerator body; public float until; public bool endOfFrame, done; public int frame; }
-		class Repeat { public MonoBehaviour owner; public string method; public float next, rate; public bool cancelled; }
+		class Routine { public MonoBehaviour owner; public IEnumerator body; public double until; public bool endOfFrame, done; public int frame; }
+		class Repeat { public MonoBehaviour owner; public string method; public double next, rate; public bool cancelled; }
 		static readonly List<Routine> routines = new List<Routine>();
 		static readonly List<Repeat> invokes = new List<Repeat>();
-		static readonly List<KeyValuePair<GameObject, float>> destroys = new List<KeyValuePair<GameObject, float>>();
+		static readonly List<KeyValuePair<GameObject, double>> destroys = new List<KeyValuePair<GameObject, double>>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
 		public static IEnumerable<GameObject> SceneObjects { get { return scene.ToArray(); } }
@@ -49,7 +52,7 @@ namespace UnityEngine
 			foreach (GameObject go in scene.ToArray()) Remove(go);
 			Scenes.Clear(); routines.Clear(); invokes.Clear(); destroys.Clear(); keys.Clear();
 			pendingLoad = null; QuitRequested = false; LastGui = new List<GuiItem>();
-			loadedLevel = frameCount = cells = 0; realTime = physicsTime = 0;
+			loadedLevel = frameCount = cells = 0; realTime = 0; now = physicsTime = 0;
 			Time.time = Time.deltaTime = 0; Time.timeScale = 1; Time.fixedDeltaTime = 0.02f; Time.captureFramerate = 0;
 			Physics.gravity = new Vector3(0, -9.81f, 0);
 			Screen.width = 1280; Screen.height = 720;
@@ -77,19 +80,20 @@ namespace UnityEngine
 			frameCount++;
 			realTime += frame;
 			Time.deltaTime = frame * Time.timeScale;
-			Time.time += Time.deltaTime;
+			now += Time.deltaTime;
+			Time.time = (float)now;
 			StartAll();
 			if (Time.fixedDeltaTime > 0)
-				for (int n = 0; physicsTime + Time.fixedDeltaTime <= Time.time && n < 10000; n++)
+				for (int n = 0; physicsTime + Time.fixedDeltaTime <= now + Slack && n < 10000; n++)
 				{
 					physicsTime += Time.fixedDeltaTime;
 					PhysicsStep(Time.fixedDeltaTime);
 				}
-			else physicsTime = Time.time;
+			else physicsTime = now;
 			foreach (MonoBehaviour b in Behaviours()) if (b.started) Send(b, "Update");
 			RunRoutines(false);
 			RunInvokes();
-			foreach (var d in destroys.ToArray()) if (Time.time >= d.Value) { destroys.Remove(d); Remove(d.Key); }
+			foreach (var d in destroys.ToArray()) if (now + Slack >= d.Value) { destroys.Remove(d); Remove(d.Key); }
 			Camera cam = Camera.main;
 			if (cam != null) foreach (MonoBehaviour b in Behaviours()) if (b.gameObject == cam.gameObject) Send(b, "OnPostRender");
 			gui = new List<GuiItem>();
@@ -188,7 +192,7 @@ namespace UnityEngine
 			}
 			if (!more) { r.done = true; routines.Remove(r); return; }
 			object wait = r.body.Current;
-			if (wait is WaitForSeconds) r.until = Time.time + ((WaitForSeconds)wait).seconds;
+			if (wait is WaitForSeconds) r.until = now + ((WaitForSeconds)wait).seconds;
 			else if (wait is WaitForEndOfFrame) r.endOfFrame = true;
 		}
 
@@ -198,7 +202,7 @@ namespace UnityEngine
 			{
 				if (r.done || r.endOfFrame != endOfFrame) continue;
 				if (!r.owner.gameObject.activeInHierarchy) { routines.Remove(r); continue; }
-				if (!endOfFrame && (r.frame == frameCount || Time.time < r.until)) continue;
+				if (!endOfFrame && (r.frame == frameCount || now + Slack < r.until)) continue;
 				Step(r);
 			}
 		}
@@ -210,7 +214,7 @@ namespace UnityEngine
 
 		internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float rate)
 		{
-			invokes.Add(new Repeat { owner = owner, method = method, next = Time.time + delay, rate = rate });
+			invokes.Add(new Repeat { owner = owner, method = method, next = now + delay, rate = rate });
 		}
 
 		internal static void CancelInvoke(MonoBehaviour owner, string method)
@@ -226,7 +230,7 @@ namespace UnityEngine
 		{
 			foreach (Repeat i in invokes.ToArray())
 			{
-				while (!i.cancelled && i.owner.gameObject.inScene && Time.time >= i.next)
+				while (!i.cancelled && i.owner.gameObject.inScene && now + Slack >= i.next)
 				{
 					if (i.rate > 0) i.next += i.rate;
 					else { i.cancelled = true; invokes.Remove(i); }
@@ -260,7 +264,7 @@ namespace UnityEngine
 		internal static void Destroy(GameObject go, float t)
 		{
 			if (t <= 0) Remove(go);
-			else destroys.Add(new KeyValuePair<GameObject, float>(go, Time.time + t));
+			else destroys.Add(new KeyValuePair<GameObject, double>(go, now + t));
 		}
 
 		/// <summary>A copy of a prefab (and of its children) in the scene, its scripts not yet started.</summary>
