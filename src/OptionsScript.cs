@@ -329,7 +329,7 @@ public class OptionsScript : MonoBehaviour
 		{
 			this.chkVS.guiTexture.texture = this.tex0;
 		}
-		if (PlayerPrefs.GetInt("Pruebas", 0) == 1)
+		if (PlayerPrefs.GetInt("Prueba", 0) == 1)
 		{
 			if (this.fps == 1)
 			{
