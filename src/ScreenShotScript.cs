@@ -28,7 +28,7 @@ public class ScreenShotScript : MonoBehaviour
 		}
 	}
 
-	public virtual void update()
+	public virtual void Update()
 	{
 		if (capturarVideo)
 		{
