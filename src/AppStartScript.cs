@@ -523,5 +523,8 @@ public class AppStartScript : MonoBehaviour
 	}
 	public void writeDeviceInfo()
 	{
+		// One line describing the device; each game played appends its own line below it.
+		PlayerPrefs.SetString("DebugData", SystemInfo.deviceType + " " + SystemInfo.graphicsDeviceName + " " + Screen.width + "x" + Screen.height + "\n");
+		PlayerPrefs.Save();
 	}
 }

@@ -258,6 +258,7 @@ public class JuegoScript : MonoBehaviour
         volSFX = PlayerPrefs.GetInt("VolSFX", 0);
         volMM = PlayerPrefs.GetInt("VolMM", 0);
         volMIG = PlayerPrefs.GetInt("VolMIG", 0);
+        res = PlayerPrefs.GetInt("RES", 0);
         aa = PlayerPrefs.GetInt("AA", 0);
         af = PlayerPrefs.GetInt("AF", 0);
         vsync = PlayerPrefs.GetInt("VSync", 0);
@@ -734,5 +735,8 @@ public class JuegoScript : MonoBehaviour
 
     public virtual void writeDebugData()
     {
+        totTime = Time.time - startTime;
+        PlayerPrefs.SetString("DebugData", PlayerPrefs.GetString("DebugData", string.Empty) + "Level " + nNivel + ": points " + nPuntos + ", shots " + nDisparos + ", hits " + nAciertos + ", accuracy " + nPorcentaje + "%, drops " + nCaidas + ", fps " + (contFrames / totTime) + ", res " + res + ", aa " + aa + ", af " + af + ", vsync " + vsync + "\n");
+        PlayerPrefs.Save();
     }
 }

@@ -128,5 +128,12 @@ public class MenuPrincipalScript : MonoBehaviour
 	
 	public void sendDebugData ()
 	{
+		// With SEND on, the stored lines go to the mail program and are then cleared.
+		if (PlayerPrefs.GetInt ("SEND", 0) == 1)
+		{
+			Application.OpenURL ("mailto:?subject=" + Uri.EscapeDataString ("Debug data") + "&body=" + Uri.EscapeDataString (PlayerPrefs.GetString ("DebugData", string.Empty)));
+			PlayerPrefs.SetString ("DebugData", string.Empty);
+			PlayerPrefs.Save ();
+		}
 	}
 }

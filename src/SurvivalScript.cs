@@ -48,6 +48,7 @@ public class SurvivalScript : MonoBehaviour
         this.volSFX = PlayerPrefs.GetInt("VolSFX", 0);
         this.volMM = PlayerPrefs.GetInt("VolMM", 0);
         this.volMIG = PlayerPrefs.GetInt("VolMIG", 0);
+        this.res = PlayerPrefs.GetInt("RES", 0);
         this.aa = PlayerPrefs.GetInt("AA", 0);
         this.af = PlayerPrefs.GetInt("AF", 0);
         this.vsync = PlayerPrefs.GetInt("VSync", 0);
@@ -647,6 +648,9 @@ public class SurvivalScript : MonoBehaviour
 
     public virtual void writeDebugData()
     {
+        this.totTime = Time.time - this.startTime;
+        PlayerPrefs.SetString("DebugData", PlayerPrefs.GetString("DebugData", string.Empty) + "Survival: points " + SurvivalScript.nPuntos + ", shots " + this.nDisparos + ", hits " + this.nAciertos + ", accuracy " + this.nPorcentaje + "%, drops " + this.nCaidas + ", fps " + (((float) this.contFrames) / this.totTime) + ", res " + this.res + ", aa " + this.aa + ", af " + this.af + ", vsync " + this.vsync + "\n");
+        PlayerPrefs.Save();
     }
 
     public virtual void Main()
