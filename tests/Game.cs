@@ -40,6 +40,20 @@ public class Game
 		File.WriteAllLines(Path.Combine(Folder, "prefs.txt"), pairs.Split("; ").Select(p => p.Replace("=", "\tint\t")));
 	}
 
+	/// <summary>Changes integer PlayerPrefs ("Key=1; Other=2") in the profile an earlier run left.</summary>
+	public void Set(string pairs)
+	{
+		string file = Path.Combine(Folder, "prefs.txt");
+		var lines = File.ReadAllLines(file).ToList();
+		foreach (string pair in pairs.Split("; "))
+		{
+			string key = pair.Split('=')[0];
+			lines.RemoveAll(l => l.StartsWith(key + "\t"));
+			lines.Add(pair.Replace("=", "\tint\t"));
+		}
+		File.WriteAllLines(file, lines);
+	}
+
 	/// <summary>A stored PlayerPrefs value, as the file holds it ("" when absent).</summary>
 	public string Pref(string key)
 	{

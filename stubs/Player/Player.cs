@@ -94,6 +94,7 @@ public static class Player
 
 	static void Show()
 	{
+		output.WriteLine(string.Format(CultureInfo.InvariantCulture, "show {0} at {1:F2} s", Engine.LoadedScene, Time.time));
 		foreach (GameObject go in Engine.SceneObjects.Where(g => g.activeInHierarchy))
 		{
 			GUITexture tex = go.GetComponent<GUITexture>();
