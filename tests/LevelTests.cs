@@ -22,7 +22,7 @@ public class LevelTests
 		Assert.Contains("gui TimeUp(Clone)", shows[4]);
 		Assert.Contains("texture=texA0", shows[4]);
 		Assert.Contains("gui LevelCompleted(Clone)", shows[5]);
-		Assert.True(game.Output.Split("sound sonidosPuntos").Length > 5, "a can on the floor costs points every 3 s");
+		Assert.True(game.Output.Split("sound JuegoScript.sonidosPuntos").Length > 5, "a can on the floor costs points every 3 s");
 		Assert.Contains("Level 1: points 100, shots 2, hits 2, accuracy 100%, drops ", game.Pref("DebugData"));
 	}
 

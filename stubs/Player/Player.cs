@@ -262,9 +262,11 @@ public static class Player
 		{
 			Type type = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
 			if (type != typeof(Texture2D) && type != typeof(AudioClip) && type != typeof(Material) && type != typeof(Font)) continue;
-			if (!f.FieldType.IsArray) { f.SetValue(script, Art(type, f.Name)); continue; }
+			// A clip is named with its script too, as several scripts name their clips alike.
+			string name = type == typeof(AudioClip) ? script.GetType().Name + "." + f.Name : f.Name;
+			if (!f.FieldType.IsArray) { f.SetValue(script, Art(type, name)); continue; }
 			Array items = Array.CreateInstance(type, count);
-			for (int i = 0; i < count; i++) items.SetValue(Art(type, f.Name + "[" + i + "]"), i);
+			for (int i = 0; i < count; i++) items.SetValue(Art(type, name + "[" + i + "]"), i);
 			f.SetValue(script, items);
 		}
 		return script;
