@@ -54,6 +54,14 @@ public class Game
 		File.WriteAllLines(file, lines);
 	}
 
+	/// <summary>A profile in which every level reached its targets, then the given changes.</summary>
+	public void PassEveryLevel(string pairs)
+	{
+		Run("wait 1");
+		for (int i = 1; i <= 21; i++) Set("Lvl" + i + "HiScore=5000");
+		Set(pairs);
+	}
+
 	/// <summary>A stored PlayerPrefs value, as the file holds it ("" when absent).</summary>
 	public string Pref(string key)
 	{

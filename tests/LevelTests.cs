@@ -80,10 +80,7 @@ public class LevelTests
 	public void AfterTheLastLevelNextGoesToSurvivalOnceCongratulationsWereSeen()
 	{
 		var game = new Game();
-		game.Run("wait 1");
-		string passed = "Congratulations=1";
-		for (int i = 1; i <= 21; i++) passed += "; Lvl" + i + "HiScore=5000";
-		game.Set(passed);
+		game.PassEveryLevel("Congratulations=1");
 		game.Run("wait 7; click Play; wait 2; click Level21; wait 2; wait 100; click SelloNext; wait 1");
 		Assert.Contains("scene Survival_EN", game.After("scene Juego_EN"));
 	}

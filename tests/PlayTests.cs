@@ -54,10 +54,7 @@ public class SurvivalTests
 	public static Game Unlocked()
 	{
 		var game = new Game();
-		game.Run("wait 1");
-		string passed = "Congratulations=1";
-		for (int i = 1; i <= 21; i++) passed += "; Lvl" + i + "HiScore=5000";
-		game.Set(passed);
+		game.PassEveryLevel("Congratulations=1");
 		return game;
 	}
 

@@ -82,10 +82,7 @@ public class LevelSelectTests
 	public void SurvivalOpensWhenEveryLevelIsPassedAndCongratulatesTheFirstTime()
 	{
 		var game = new Game();
-		game.Run("wait 1");
-		string passed = "Lvl1HiScore=75";
-		for (int i = 2; i <= 21; i++) passed += "; Lvl" + i + "HiScore=5000";
-		game.Set(passed);
+		game.PassEveryLevel("Lvl1HiScore=75");
 		game.Run(ToLevelSelect + "wait 0.1");
 		Assert.Contains("scene Congratulations_EN", game.After("scene LevelSelect_EN"));
 		game.Run(ToLevelSelect + "show; click Survival; wait 1.5");
