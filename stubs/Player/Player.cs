@@ -124,8 +124,8 @@ public static class Player
 		switch (screen)
 		{
 			case "Splash":
-				Fill(camera.AddComponent<AppStartScript>()).version = "1.0";
-				AppStartScript start = camera.GetComponent<AppStartScript>();
+				AppStartScript start = Fill(camera.AddComponent<AppStartScript>());
+				start.version = "1.0";
 				start.build = 20;
 				start.idioma = "";
 				start.premium = 0;

@@ -335,7 +335,7 @@ namespace UnityEngine
 					if (rb.contacts.Add(still))
 						foreach (Component c in body.components.ToArray())
 							if (c is MonoBehaviour) Send(c, "OnCollisionEnter", new Collision(still));
-					if (Overlap(body, still)) KeepOut(body, rb, still);
+					KeepOut(body, rb, still);
 				}
 			}
 		}
