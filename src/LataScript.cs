@@ -6,10 +6,9 @@ public class LataScript : MonoBehaviour {
 	float multiY;
 	
 	/// <summary>
-	/// Static, so it is shared by every LataScript in the scene and keeps its value across scene
-	/// loads.
+	/// Each can keeps its own ground state, from its start in the scene.
 	/// </summary>
-	public static bool enSuelo;
+	public bool enSuelo;
 	
 	public AudioClip[] sonidos;
 	

@@ -6,9 +6,9 @@ public class LataSurvivalScript : MonoBehaviour {
 	float multiY;
 	
 	/// <summary>
-	/// Static and separate from LataScript.enSuelo, so the two modes do not share ground state.
+	/// Each can keeps its own ground state, from its start in the scene.
 	/// </summary>
-	public static bool enSuelo;
+	public bool enSuelo;
 
 	public AudioClip[] sonidos;
 	

@@ -27,6 +27,14 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void EachCanOnTheFloorCostsPointsOfItsOwn()
+	{
+		var game = SurvivalTests.Unlocked();
+		game.Run("wait 7; click Play; wait 2; click Level8; wait 21; show; wait 9");
+		Assert.Equal(6, game.After("\nshow ").Split("sound JuegoScript.sonidosPuntos").Length - 1);
+	}
+
+	[Fact]
 	public void AMissHalvesTheAccuracyBonusAndBelowTheFirstTargetTheLevelFails()
 	{
 		var game = new Game();

@@ -77,6 +77,14 @@ public class SurvivalTests
 		Assert.Contains("Survival: points 0, shots 0, hits 0, accuracy 0%, drops 3,", game.Pref("DebugData"));
 	}
 
+	[Fact]
+	public void AfterRestartDropsCostLivesAgainUntilGameOver()
+	{
+		var game = Unlocked();
+		game.Run(ToSurvival + "wait 34; click SelloRestart; wait 30; show");
+		Assert.Contains("gui GameOver(Clone)", game.After("\nshow "));
+	}
+
 	static string KeepUp(int clicks) { return string.Concat(Enumerable.Repeat("click Lata(Clone); wait 0.2; ", clicks)); }
 
 	[Fact]
