@@ -79,8 +79,8 @@ public class PauseMenuSurvival : MonoBehaviour
 		AudioListener.volume = 1;
 		this.audio.Play();
 		this.pauseEnabled = false;
-		// Survival runs at three-quarter speed. Restart and Menu both go through unpause, so they
-		// also leave timeScale at 0.75.
+		// Survival runs at three-quarter speed. Restart goes through unpause and keeps 0.75; Menu
+		// sets the normal speed back after it.
 		Time.timeScale = 0.75f;
 	}
 	
@@ -115,6 +115,7 @@ public class PauseMenuSurvival : MonoBehaviour
 			if (GUI.Button(new Rect(Screen.width / 2 - 200 * this.multiX, Screen.height / 2 + 100 * this.multiY, 400 * this.multiX, 100 * this.multiY), this.sMenu))
 			{
 				this.unpause();
+				Time.timeScale = 1;
 				Application.LoadLevel("LevelSelect_" + PlayerPrefs.GetString("Idioma"));
 			}
 		}

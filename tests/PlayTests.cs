@@ -45,6 +45,15 @@ public class PauseTests
 		Assert.Contains("drawn box \"Paused\"", game.Output);
 		Assert.Equal(0.75f, Time.timeScale);
 	}
+
+	[Fact]
+	public void LeavingSurvivalByMenuSetsTheNormalSpeedAndTheLevelsTakeClicks()
+	{
+		var game = SurvivalTests.Unlocked();
+		game.Run("wait 7; click Play; wait 2; click Survival; wait 7; key escape; click Menu; wait 2; click Level1; wait 8; click Lata(Clone)");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Contains("sound JuegoScript.sonidosDisparos", game.After("scene Juego_EN"));
+	}
 }
 
 /// <summary>Jobs 11 and 12: survival (SurvivalScript, LataSurvivalScript) and its result
