@@ -56,8 +56,10 @@ public class OptionsTests
 	public void OutsideTheTestBuildTheBoxesAreHiddenAndDead()
 	{
 		var game = new Game();
-		string output = game.Run(ToOptions + "show; click FPS0");
-		Assert.DoesNotContain("gui BetaTesting", output);
+		// 160 45 is where FPS0 stands in a test build.
+		string output = game.Run(ToOptions + "show; click 160 45");
+		foreach (string name in new[] { "BetaTesting", "FPS0", "FPS0Desc", "SEND0", "SEND0Desc" })
+			Assert.DoesNotContain("gui " + name + " ", output);
 		Assert.Equal("0", game.Pref("FPS"));
 	}
 

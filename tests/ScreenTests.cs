@@ -71,6 +71,7 @@ public class LevelSelectTests
 		game.Set("RES=1");
 		game.Run(ToLevelSelect + "click Level2; wait 1.5");
 		Assert.DoesNotContain("scene", game.After("scene LevelSelect_EN"));
+		game.Set("Lvl1HiScore=100");
 		game.Run(ToLevelSelect + "click Level1; wait 1.5");
 		Assert.Equal("1", game.Pref("Level"));
 		Assert.Contains("scene Juego_EN", game.After("scene LevelSelect_EN"));

@@ -151,7 +151,13 @@ public static class Player
 				Fill(model.AddComponent<CambioMaterialScript>(), 3);
 				break;
 			case "LevelSelect": Fill(camera.AddComponent<LevelSelectScript>()); break;
-			case "Opciones": Fill(camera.AddComponent<OptionsScript>()); break;
+			case "Opciones":
+				Fill(camera.AddComponent<OptionsScript>());
+				// The test build's options sit in BetaTesting, which an ordinary build hides.
+				Transform beta = GameObject.Find("BetaTesting").transform;
+				foreach (string option in new[] { "FPS0", "FPS0Desc", "SEND0", "SEND0Desc" })
+					GameObject.Find(option).transform.parent = beta;
+				break;
 			case "Congratulations": camera.AddComponent<CongratulationsScript>(); break;
 			case "About":
 				camera.AddComponent<AboutScript>();
@@ -177,8 +183,9 @@ public static class Player
 		camera.transform.position = new Vector3(0, 1, 1);
 		camera.transform.rotation = Quaternion.AngleAxis(180, Vector3.up);
 		Box("Suelo", new Vector3(0, -3, -6), new Vector3(20, 1, 10));
-		Box("ParedI", new Vector3(6, 1, -6), new Vector3(1, 20, 10));
-		Box("ParedD", new Vector3(-6, 1, -6), new Vector3(1, 20, 10));
+		// Walls high enough that no can leaves over them.
+		Box("ParedI", new Vector3(6, 1, -6), new Vector3(1, 200, 10));
+		Box("ParedD", new Vector3(-6, 1, -6), new Vector3(1, 200, 10));
 		GameObject lata = GameObject.Prefab("Lata");
 		lata.layer = 8;
 		lata.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);

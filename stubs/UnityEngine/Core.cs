@@ -25,6 +25,7 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		internal readonly List<GameObject> children = new List<GameObject>();
 		internal bool active = true, inScene, keep, destroyed;
+		internal GameObject up;
 		public int layer;
 		public Transform transform { get; private set; }
 
@@ -44,7 +45,7 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
-		public bool activeInHierarchy { get { return active && inScene && !destroyed; } }
+		public bool activeInHierarchy { get { return active && inScene && !destroyed && (up == null || up.activeInHierarchy); } }
 
 		public void SetActive(bool value)
 		{
@@ -103,8 +104,8 @@ namespace UnityEngine
 		public Quaternion rotation { get; set; } = Quaternion.identity;
 		public Vector3 localScale { get; set; } = Vector3.one;
 		public Vector3 lossyScale { get { return localScale; } }
-		/// <summary>Only a prefab's children are kept: they are cloned with it.</summary>
-		public Transform parent { set { value.gameObject.children.Add(gameObject); } }
+		/// <summary>A child is active only while its parent is; a prefab's children are cloned with it.</summary>
+		public Transform parent { set { value.gameObject.children.Add(gameObject); gameObject.up = value.gameObject; } }
 	}
 
 	public class Behaviour : Component

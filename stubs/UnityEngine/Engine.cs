@@ -101,6 +101,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Behaviours()) if (b.started) Send(b, "OnGUI");
 			LastGui = gui;
 			RunRoutines(true);
+			Screen.EndFrame();
 			pointerDown = false; touches = new Touch[0]; keys.Clear();
 			if (pendingLoad != null)
 			{
