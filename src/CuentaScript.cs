@@ -102,7 +102,7 @@ public class CuentaScript : MonoBehaviour
 			Rect goWidthInset = guiTexture.pixelInset;
 			goWidthInset.width = goWidth;
 			guiTexture.pixelInset = goWidthInset;
-			float goXPos = guiTexture.pixelInset.width / 2;
+			float goXPos = -guiTexture.pixelInset.width / 2;
 			Rect goXInset = guiTexture.pixelInset;
 			goXInset.x = goXPos;
 			guiTexture.pixelInset = goXInset;

@@ -160,6 +160,9 @@ public class LevelSelectScript : MonoBehaviour
 	
 	public IEnumerator click (Vector3 pos)
 	{
+		// Start finds the levels only at the end of its first frame; a click before that hits nothing.
+		if (levels == null)
+			yield break;
 		for(int i = 0; i < 21; i++)
 		{
 			// Touch and mouse positions are screen pixels, which HitTest expects.

@@ -67,6 +67,8 @@ public class PauseMenu : MonoBehaviour
 	
 	public virtual void pause()
 	{
+		// The click ignores the listener's volume, so muting all audio below does not cut it off.
+		this.audio.ignoreListenerVolume = true;
 		this.audio.Play();
 		this.pauseEnabled = true;
 		// OnGUI still runs while timeScale is 0, so the pause buttons keep working.
@@ -90,8 +92,12 @@ public class PauseMenu : MonoBehaviour
 		{
 			GUI.skin.box.font = this.pauseBoxFont;
 			GUI.skin.button.font = this.pauseButtonFont;
-			GUI.skin.box.fontSize = (int)(GUI.skin.box.fontSize * this.multiY);
-			GUI.skin.button.fontSize = (int)(GUI.skin.box.fontSize * this.multiY);
+			// The skin is shared and OnGUI runs every pass, so its sizes are scaled from the
+			// unscaled ones and set back after drawing.
+			int boxFontSize = GUI.skin.box.fontSize;
+			int buttonFontSize = GUI.skin.button.fontSize;
+			GUI.skin.box.fontSize = (int)(boxFontSize * this.multiY);
+			GUI.skin.button.fontSize = (int)(buttonFontSize * this.multiY);
 			// The layout is centred and scaled from 1280x720. The box is 400x375, and the three
 			// 100-tall buttons sit at -100, 0 and +100 from the vertical centre.
 			GUI.Box(new Rect(Screen.width / 2 - 200 * this.multiX, Screen.height / 2 - 175 * this.multiY, 400 * this.multiX, 375 * this.multiY), this.sPaused);
@@ -116,6 +122,8 @@ public class PauseMenu : MonoBehaviour
 				this.unpause();
 				Application.LoadLevel("LevelSelect_" + PlayerPrefs.GetString("Idioma"));
 			}
+			GUI.skin.box.fontSize = boxFontSize;
+			GUI.skin.button.fontSize = buttonFontSize;
 		}
 	}
 }

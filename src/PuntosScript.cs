@@ -76,7 +76,7 @@ public class PuntosScript : MonoBehaviour
 			rect16.y = num11;
 			guiTexture.pixelInset = rect16;
 			// Alpha drops 3.33 per second, so a fully opaque badge is gone in about 0.3 s. Alpha
-			// is not restored on enable, so it stays at or below zero on reuse.
+			// is not restored on enable: mostrarPuntos sets it and the size back on reuse.
 			float num13 = guiTexture.color.a - 3.33f * Time.deltaTime;
 			Color color = guiTexture.color;
 			color.a = num13;

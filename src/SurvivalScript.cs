@@ -25,8 +25,8 @@ public class SurvivalScript : MonoBehaviour
     public virtual void cargarLatas()
     {
         float num = -4f;
-        // Nine slots put a limit on cans. nuevaLata writes to index nLatas and adds a can every 20
-        // seconds of play, so the tenth can would write past both arrays.
+        // Nine slots put a limit on cans. nuevaLata writes to index nLatas, so timer stops adding
+        // cans once all nine are in play.
         this.hLatas = new GameObject[9];
         this.hSombras = new GameObject[9];
         for (int i = 0; i < this.nLatas; i++)
@@ -207,13 +207,16 @@ public class SurvivalScript : MonoBehaviour
         Vector3 gravity = Physics.gravity;
         float num2 = gravity.y = num;
         Physics.gravity = gravity;
-        // nTiempo counts in timer ticks. When it reaches 20 it resets and a new can comes in. Each
-        // dropped can also resets it in quitarPuntos.
+        // nTiempo counts in timer ticks. When it reaches 20 it resets and a new can comes in, while
+        // a slot is free. Each dropped can also resets it in quitarPuntos.
         this.nTiempo += 0.2f;
         if (this.nTiempo >= 20f)
         {
             this.nTiempo = 0f;
-            this.StartCoroutine(this.nuevaLata());
+            if (this.nLatas < this.hLatas.Length)
+            {
+                this.StartCoroutine(this.nuevaLata());
+            }
         }
     }
 
@@ -337,9 +340,12 @@ public class SurvivalScript : MonoBehaviour
     {
         if (this.bJuego)
         {
-            // The player can lose three cans. The fourth drop happens with nVidas at 0 and ends
+            // Every drop takes puntosRestar points, as its popup shows, down to zero at most. The
+            // player can lose three cans. The fourth drop happens with nVidas at 0 and ends
             // the game. Each drop also sets gravity back to 40 and restarts the timer for the next
             // can.
+            SurvivalScript.nPuntos = Mathf.Max(0, SurvivalScript.nPuntos - this.puntosRestar);
+            this.actualizarHUD();
             if (this.nVidas > 0)
             {
                 this.nCaidas++;

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -110,7 +111,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void ANewCanComesAfter20SecondsWithoutADrop()
+	public void ANewCanComesAfter20SecondsWithoutADropUntilNineAreInPlay()
 	{
 		var game = Unlocked();
 		game.Run(ToSurvival + "wait 5; " + KeepUp(120) + "show");
@@ -118,20 +119,36 @@ public class SurvivalTests
 		game.Run(ToSurvival + "wait 5; " + KeepUp(150) + "show");
 		Assert.Equal(2, game.After("\nshow ").Split('\n').Count(l => l.StartsWith("object Lata(Clone)")));
 		Assert.Contains("sound SurvivalScript.sonidoNuevaLata", game.Output);
+		// Nine cans in the air for three minutes are beyond clicks by name: the game's own timer
+		// ticks stand in for those minutes, a second of frames after each 20 s.
+		game.Run(ToSurvival + "wait 5");
+		var script = (SurvivalScript)Camera.main.gameObject.GetComponent(typeof(SurvivalScript));
+		var output = new StringWriter();
+		Engine.Out = output;
+		for (int can = 0; can < 9; can++)
+		{
+			for (int tick = 0; tick <= 100; tick++) script.timer();
+			for (int frame = 0; frame < 60; frame++) Engine.Frame();
+		}
+		Assert.DoesNotContain("error", output.ToString());
+		Assert.Equal(9, Engine.SceneObjects.Count(g => g.name == "Lata(Clone)"));
 	}
 
+	/// <summary>Three streaks of four hits, each followed by 7 s: 10 + 26 + 10 points.</summary>
+	static string Streaks() { return string.Concat(Enumerable.Repeat(KeepUp(4) + "wait 7; ", 3)); }
+
 	[Fact]
-	public void ResultCountsUpSavesTheHiScoreAndTellsANewRecordOnce()
+	public void ResultCountsUpWhatTheDropsLeaveSavesTheHiScoreAndTellsANewRecordOnce()
 	{
 		var game = Unlocked();
-		game.Run(ToSurvival + "wait 5.1; click Lata(Clone); wait 50; show; click SelloRestart; wait 0.5");
-		Assert.Equal("1", game.Pref("SurvivalHiScore"));
-		Assert.Contains("text=\"1\"", game.Shown("Puntuacion"));
+		game.Run(ToSurvival + "wait 5; " + Streaks() + "wait 50; show; click SelloRestart; wait 0.5");
+		Assert.Equal("6", game.Pref("SurvivalHiScore"));
+		Assert.Contains("text=\"6\"", game.Shown("Puntuacion"));
 		Assert.Contains("text=\"New Hi-score!\"", game.Shown("HiScore"));
 		Assert.Single(game.Output.Split('\n'), l => l.StartsWith("sound SurvivalResultScript.sonidos[1]"));
 		Assert.Contains("scene Survival_EN", game.After("gui SelloRestart"));
-		game.Run(ToSurvival + "wait 5.1; click Lata(Clone); wait 50; show; click SelloMenu; wait 0.5");
-		Assert.Contains("text=\"Hi-score: 1\"", game.Shown("HiScore"));
+		game.Run(ToSurvival + "wait 5; " + Streaks() + "wait 50; show; click SelloMenu; wait 0.5");
+		Assert.Contains("text=\"Hi-score: 6\"", game.Shown("HiScore"));
 		Assert.DoesNotContain("sound SurvivalResultScript.sonidos[1]", game.Output);
 		Assert.Contains("scene LevelSelect_EN", game.After("gui SelloMenu"));
 	}
