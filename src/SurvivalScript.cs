@@ -340,7 +340,7 @@ public class SurvivalScript : MonoBehaviour
     {
         if (this.bJuego)
         {
-            // Every drop takes puntosRestar points, as its popup shows, down to zero at most. The
+            // Every drop takes puntosRestar points, as its popup shows, never below zero. The
             // player can lose three cans. The fourth drop happens with nVidas at 0 and ends
             // the game. Each drop also sets gravity back to 40 and restarts the timer for the next
             // can.

@@ -134,7 +134,7 @@ public class SurvivalTests
 		Assert.Equal(9, Engine.SceneObjects.Count(g => g.name == "Lata(Clone)"));
 	}
 
-	/// <summary>Three streaks of four hits, each followed by 7 s: 10 + 26 + 10 points.</summary>
+	/// <summary>Three streaks of four hits, each followed by 7 s: 46 points in all.</summary>
 	static string Streaks() { return string.Concat(Enumerable.Repeat(KeepUp(4) + "wait 7; ", 3)); }
 
 	[Fact]
