@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [System.Serializable]
@@ -244,13 +243,13 @@ public class JuegoScript : MonoBehaviour
         nNivel = PlayerPrefs.GetInt("Level", 0);
         // Per-level keys take the form "Lvl" + level number + field, for example "Lvl3Puntos1";
         // missing keys read as 0.
-        nPuntos1 = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Lvl", nNivel.ToString()), "Puntos1"), 0);
-        nPuntos2 = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Lvl", nNivel.ToString()), "Puntos2"), 0);
-        nPuntos3 = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Lvl", nNivel.ToString()), "Puntos3"), 0);
-        hiScore = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Lvl", nNivel.ToString()), "HiScore"), 0);
-        nTiempo = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Lvl", nNivel.ToString()), "Tiempo"), 0);
-        nFisicas = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Lvl", nNivel.ToString()), "Fisicas"), 0);
-        nLatas = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Lvl", nNivel.ToString()), "Latas"), 0);
+        nPuntos1 = PlayerPrefs.GetInt("Lvl" + nNivel.ToString() + "Puntos1", 0);
+        nPuntos2 = PlayerPrefs.GetInt("Lvl" + nNivel.ToString() + "Puntos2", 0);
+        nPuntos3 = PlayerPrefs.GetInt("Lvl" + nNivel.ToString() + "Puntos3", 0);
+        hiScore = PlayerPrefs.GetInt("Lvl" + nNivel.ToString() + "HiScore", 0);
+        nTiempo = PlayerPrefs.GetInt("Lvl" + nNivel.ToString() + "Tiempo", 0);
+        nFisicas = PlayerPrefs.GetInt("Lvl" + nNivel.ToString() + "Fisicas", 0);
+        nLatas = PlayerPrefs.GetInt("Lvl" + nNivel.ToString() + "Latas", 0);
     }
 
     public virtual void cargarOpciones()
@@ -355,7 +354,7 @@ public class JuegoScript : MonoBehaviour
         auxString1 = nNivel.ToString();
         // Pads to two characters; "x" marks a blank slot that gets texVacia. Level 7 becomes "7x",
         // which leaves the right-hand slot empty.
-        if (nNivel < 10) auxString1 = RuntimeServices.op_Addition(auxString1, "x");
+        if (nNivel < 10) auxString1 = auxString1 + "x";
         for (character = 0; character < 2; character++)
         {
             if (auxString1.Substring(character, 1) == "x") hLevel[character].guiTexture.texture = texVacia;
@@ -369,9 +368,9 @@ public class JuegoScript : MonoBehaviour
         hHiscore[3] = GameObject.Find("HiScore4");
         auxString1 = hiScore.ToString();
         // Pads to four characters with blank "x" slots on the right, so a best of 42 reads "42xx".
-        if (hiScore < 10) auxString1 = RuntimeServices.op_Addition(auxString1, "x");
-        if (hiScore < 100) auxString1 = RuntimeServices.op_Addition(auxString1, "x");
-        if (hiScore < 1000) auxString1 = RuntimeServices.op_Addition(auxString1, "x");
+        if (hiScore < 10) auxString1 = auxString1 + "x";
+        if (hiScore < 100) auxString1 = auxString1 + "x";
+        if (hiScore < 1000) auxString1 = auxString1 + "x";
         for (character = 0; character < 4; character++)
         {
             if (auxString1.Substring(character, 1) == "x") hHiscore[character].guiTexture.texture = texVacia;
@@ -495,7 +494,7 @@ public class JuegoScript : MonoBehaviour
         auxString = tiempoAux.ToString();
         // Leading zero keeps two digits, so 7 seconds shows "07". Times of 100 or more would show
         // only their first two digits.
-        if (tiempoAux < 10) auxString = RuntimeServices.op_Addition("0", auxString);
+        if (tiempoAux < 10) auxString = "0" + auxString;
         for (character = 0; character < 2; character++) hTiempo[character].guiTexture.texture = texturaNumero(int.Parse(auxString.Substring(character, 1)), 0);
     }
 
@@ -599,7 +598,7 @@ public class JuegoScript : MonoBehaviour
         character = default(int);
         auxString = string.Empty;
         auxString = puntos.ToString();
-        if (puntos > 0) auxString = RuntimeServices.op_Addition("+", auxString);
+        if (puntos > 0) auxString = "+" + auxString;
         coordenadasPantalla = Camera.main.WorldToScreenPoint(posicion);
         listaCarteles = new GameObject[auxString.Length];
         // Slot 0 always holds the sign texture (plus or minus) and the digits follow it.

@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 using UnityEngine;
@@ -94,7 +93,7 @@ public class SurvivalScript : MonoBehaviour
         {
             if (SurvivalScript.hiScore < index)
             {
-                str = RuntimeServices.op_Addition(str, "x");
+                str = str + "x";
             }
         }
         // Each "x" becomes an empty slot, so the digits stay at the low indexes and the empty
@@ -427,7 +426,7 @@ public class SurvivalScript : MonoBehaviour
         str = puntos.ToString();
         if (puntos > 0)
         {
-            str = RuntimeServices.op_Addition("+", str);
+            str = "+" + str;
         }
         objArray = new GameObject[str.Length];
         objArray[0] = this.cogerCartelito();
