@@ -163,7 +163,7 @@ public class AboutScript : MonoBehaviour
         {
             // Each Escape press starts a new coroutine, and nothing here blocks a second one while
             // the first is waiting.
-            this.StartCoroutine_Auto(this.escape());
+            this.StartCoroutine(this.escape());
         }
     }
     public virtual IEnumerator escape()

@@ -235,7 +235,7 @@ public class JuegoScript : MonoBehaviour
         // The ad object is looked up in Start while active and then hidden; showHideAdMob and
         // acabarPartida switch it back on later.
         if (!premium) adMob.SetActive(false);
-        StartCoroutine_Auto(cuentaAtras());
+        StartCoroutine(cuentaAtras());
     }
 
     public virtual void cargarDatosLevel()
@@ -479,7 +479,7 @@ public class JuegoScript : MonoBehaviour
         nTiempo = Mathf.Max(0f, nTiempo - 0.2f);
         actualizarCrono();
         // Only starts once, since acabarPartida cancels "timer" straight away.
-        if (nTiempo <= 0) StartCoroutine_Auto(acabarPartida());
+        if (nTiempo <= 0) StartCoroutine(acabarPartida());
     }
 
     public virtual void actualizarCrono()

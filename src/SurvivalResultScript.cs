@@ -117,19 +117,19 @@ public class SurvivalResultScript : MonoBehaviour
 		}
 		if (SystemInfo.deviceType == DeviceType.Desktop && Input.GetMouseButtonDown(0))
 		{
-			StartCoroutine_Auto(click(Input.mousePosition));
+			StartCoroutine(click(Input.mousePosition));
 		}
 		if (SystemInfo.deviceType == DeviceType.Handheld && Input.touchCount > 0)
 		{
 			Touch touch = Input.touches[0];
 			if (touch.phase == TouchPhase.Began)
 			{
-				StartCoroutine_Auto(click(touch.position));
+				StartCoroutine(click(touch.position));
 			}
 		}
 		if (Input.GetKeyDown("escape"))
 		{
-			StartCoroutine_Auto(escape());
+			StartCoroutine(escape());
 		}
 	}
 
