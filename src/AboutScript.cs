@@ -58,16 +58,16 @@ public class AboutScript : MonoBehaviour
     {
         this.easterEgg = GameObject.Find("EasterEgg");
         this.negro = GameObject.Find("Negro");
-        Color x;
+        Color color;
         // The black overlay starts fully opaque so Update can fade the screen in from black.
-        x = this.negro.guiTexture.color;
-        x.a = 1;
-        this.negro.guiTexture.color = x;
+        color = this.negro.guiTexture.color;
+        color.a = 1;
+        this.negro.guiTexture.color = color;
         this.exiting = false;
         // Layout is authored for 1280x720. On a 1920x1080 screen multiX is 1.5, so the 96-point
         // title becomes 144. Only multiX sizes the fonts, and multiY is never read.
-        this.multiX = UnityEngine.Camera.main.pixelWidth / 1280.0F;
-        this.multiY = UnityEngine.Camera.main.pixelHeight / 720.0F;
+        this.multiX = Camera.main.pixelWidth / 1280.0F;
+        this.multiY = Camera.main.pixelHeight / 720.0F;
         this.titulo = GameObject.Find("Titulo");
         this.copyright = GameObject.Find("Copyright");
         this.play = GameObject.Find("Play");
@@ -89,48 +89,48 @@ public class AboutScript : MonoBehaviour
         // 0)".
         this.version = PlayerPrefs.GetString("Version", string.Empty);
         this.version = this.version + " (build " + PlayerPrefs.GetInt("Build", 0) + ")";
-        ((GUIText)(this.titulo.guiText)).text = "Keep 'em up " + this.version;
-        ((GUIText)(this.titulo.guiText)).fontSize = ((int)(System.Math.Truncate((96 * this.multiX))));
-        ((GUIText)(this.copyright.guiText)).fontSize = ((int)(System.Math.Truncate((64 * this.multiX))));
-        ((GUIText)(this.play.guiText)).fontSize = ((int)(System.Math.Truncate((64 * this.multiX))));
-        ((GUIText)(this.plus.guiText)).fontSize = ((int)(System.Math.Truncate((64 * this.multiX))));
-        ((GUIText)(this.twitter.guiText)).fontSize = ((int)(System.Math.Truncate((64 * this.multiX))));
-        ((GUIText)(this.facebook.guiText)).fontSize = ((int)(System.Math.Truncate((64 * this.multiX))));
-        ((GUIText)(this.web.guiText)).fontSize = ((int)(System.Math.Truncate((64 * this.multiX))));
-        ((GUIText)(this.adMobPluginLicense.guiText)).fontSize = ((int)(System.Math.Truncate((36 * this.multiX))));
-        ((GUIText)(this.lgpl3.guiText)).fontSize = ((int)(System.Math.Truncate((36 * this.multiX))));
-        ((GUIText)(this.graphics.guiText)).fontSize = ((int)(System.Math.Truncate((64 * this.multiX))));
-        ((GUIText)(this.code.guiText)).fontSize = ((int)(System.Math.Truncate((64 * this.multiX))));
-        ((GUIText)(this.music.guiText)).fontSize = ((int)(System.Math.Truncate((64 * this.multiX))));
-        ((GUIText)(this.calnemex.guiText)).fontSize = ((int)(System.Math.Truncate((48 * this.multiX))));
-        ((GUIText)(this.pridabex.guiText)).fontSize = ((int)(System.Math.Truncate((48 * this.multiX))));
-        ((GUIText)(this.jason.guiText)).fontSize = ((int)(System.Math.Truncate((48 * this.multiX))));
-        ((GUIText)(this.audionautix.guiText)).fontSize = ((int)(System.Math.Truncate((32 * this.multiX))));
+        this.titulo.guiText.text = "Keep 'em up " + this.version;
+        this.titulo.guiText.fontSize = (int)(96 * this.multiX);
+        this.copyright.guiText.fontSize = (int)(64 * this.multiX);
+        this.play.guiText.fontSize = (int)(64 * this.multiX);
+        this.plus.guiText.fontSize = (int)(64 * this.multiX);
+        this.twitter.guiText.fontSize = (int)(64 * this.multiX);
+        this.facebook.guiText.fontSize = (int)(64 * this.multiX);
+        this.web.guiText.fontSize = (int)(64 * this.multiX);
+        this.adMobPluginLicense.guiText.fontSize = (int)(36 * this.multiX);
+        this.lgpl3.guiText.fontSize = (int)(36 * this.multiX);
+        this.graphics.guiText.fontSize = (int)(64 * this.multiX);
+        this.code.guiText.fontSize = (int)(64 * this.multiX);
+        this.music.guiText.fontSize = (int)(64 * this.multiX);
+        this.calnemex.guiText.fontSize = (int)(48 * this.multiX);
+        this.pridabex.guiText.fontSize = (int)(48 * this.multiX);
+        this.jason.guiText.fontSize = (int)(48 * this.multiX);
+        this.audionautix.guiText.fontSize = (int)(32 * this.multiX);
         // Premium players get empty licence texts. An empty text should give the HitTest in click
         // nothing to hit, so those links stop responding.
         if (PlayerPrefs.GetInt("Premium", 0) == 1)
         {
-            ((GUIText)(this.adMobPluginLicense.guiText)).text = string.Empty;
-            ((GUIText)(this.lgpl3.guiText)).text = string.Empty;
+            this.adMobPluginLicense.guiText.text = string.Empty;
+            this.lgpl3.guiText.text = string.Empty;
         }
     }
     public virtual void Update()
     {
-        Touch a;
-        float x;
-        Color y;
-        float aa;
-        Color af;
+        Touch touch;
+        float fadeIn;
+        Color fadeInColor;
+        float fadeOut;
+        Color fadeOutColor;
         if (!this.exiting)
         {
             // The fade runs at one alpha unit per second and is clamped at 0. A full fade-in takes
             // about one second.
             if (!(this.negro.guiTexture.color.a <= 0))
             {
-                x = Mathf.Max(0f, this.negro.guiTexture.color.a - Time.deltaTime);
-                y = this.negro.guiTexture.color;
-                y.a = x;
-                this.negro.guiTexture.color = y;
+                fadeIn = Mathf.Max(0f, this.negro.guiTexture.color.a - Time.deltaTime);
+                fadeInColor = this.negro.guiTexture.color;
+                fadeInColor.a = fadeIn;
+                this.negro.guiTexture.color = fadeInColor;
             }
         }
         if (this.exiting)
@@ -139,10 +139,10 @@ public class AboutScript : MonoBehaviour
             // one-second wait in escape before the scene loads.
             if (!(this.negro.guiTexture.color.a >= 1))
             {
-                aa = Mathf.Min(1f, this.negro.guiTexture.color.a + Time.deltaTime);
-                af = this.negro.guiTexture.color;
-                af.a = aa;
-                this.negro.guiTexture.color = af;
+                fadeOut = Mathf.Min(1f, this.negro.guiTexture.color.a + Time.deltaTime);
+                fadeOutColor = this.negro.guiTexture.color;
+                fadeOutColor.a = fadeOut;
+                this.negro.guiTexture.color = fadeOutColor;
             }
         }
         if (SystemInfo.deviceType == DeviceType.Desktop && Input.GetMouseButtonDown(0))
@@ -153,10 +153,10 @@ public class AboutScript : MonoBehaviour
         // finger does not repeat the click.
         if (SystemInfo.deviceType == DeviceType.Handheld && Input.touchCount > 0)
         {
-            a = (Input.touches[0]);
-            if (a.phase == TouchPhase.Began)
+            touch = Input.touches[0];
+            if (touch.phase == TouchPhase.Began)
             {
-                this.click(((Vector3)(a.position)));
+                this.click(touch.position);
             }
         }
         if (Input.GetKeyDown("escape"))
@@ -168,7 +168,7 @@ public class AboutScript : MonoBehaviour
     }
     public virtual IEnumerator escape()
     {
-        ((AudioSource)(this.audio)).Play();
+        this.audio.Play();
         this.exiting = true;
         yield return new WaitForSeconds(1);
         // The menu scene name depends on the stored language. If Idioma is unset, the name is just
@@ -181,46 +181,45 @@ public class AboutScript : MonoBehaviour
     /// </summary>
     public virtual void click(Vector3 pos)
     {
-        if (((GUIElement)(this.play.guiText)).HitTest(pos))
+        if (this.play.guiText.HitTest(pos))
         {
-            ((AudioSource)(this.audio)).Play();
+            this.audio.Play();
             Application.OpenURL("http://play.google.com/store/search?q=pub:El Rallerix Games");
         }
-        if (((GUIElement)(this.plus.guiText)).HitTest(pos))
+        if (this.plus.guiText.HitTest(pos))
         {
-            ((AudioSource)(this.audio)).Play();
+            this.audio.Play();
             Application.OpenURL("https://plus.google.com/000000000000000000000");
         }
-        if (((GUIElement)(this.twitter.guiText)).HitTest(pos))
+        if (this.twitter.guiText.HitTest(pos))
         {
-            ((AudioSource)(this.audio)).Play();
+            this.audio.Play();
             Application.OpenURL("https://twitter.com/ElRallerixGames");
         }
-        if (((GUIElement)(this.facebook.guiText)).HitTest(pos))
+        if (this.facebook.guiText.HitTest(pos))
         {
-            ((AudioSource)(this.audio)).Play();
+            this.audio.Play();
             Application.OpenURL("http://www.facebook.com/pages/El-Rallerix-Games/000000000000000");
         }
-        if (((GUIElement)(this.web.guiText)).HitTest(pos))
+        if (this.web.guiText.HitTest(pos))
         {
-            ((AudioSource)(this.audio)).Play();
+            this.audio.Play();
             Application.OpenURL("http://www.elbotxogames.example");
         }
-        if (((GUIElement)(this.adMobPluginLicense.guiText)).HitTest(pos))
+        if (this.adMobPluginLicense.guiText.HitTest(pos))
         {
-            ((AudioSource)(this.audio)).Play();
+            this.audio.Play();
             Application.OpenURL("https://github.com/plugin-author/admob-unity-plugin/");
         }
-        if (((GUIElement)(this.lgpl3.guiText)).HitTest(pos))
+        if (this.lgpl3.guiText.HitTest(pos))
         {
-            ((AudioSource)(this.audio)).Play();
+            this.audio.Play();
             Application.OpenURL("http://www.gnu.org/licenses/lgpl-3.0.txt");
         }
         // The hidden unlock works only when the Prueba pref is 1.
-        if (PlayerPrefs.GetInt("Prueba", 0) == 1 && ((GUIElement)(this.easterEgg.guiTexture)).HitTest(pos))
+        if (PlayerPrefs.GetInt("Prueba", 0) == 1 && this.easterEgg.guiTexture.HitTest(pos))
         {
-            float a;
-            Color x;
+            Color color;
             // Taps count only while the egg's alpha is below 0.4. After the unlock the alpha is
             // set to 0.5, so later taps skip counting and fall through to the reset below.
             if (!(this.easterEgg.guiTexture.color.a >= 0.4F))
@@ -230,13 +229,12 @@ public class AboutScript : MonoBehaviour
                 // stored. The egg's alpha goes to 0.5 as a visible sign that the unlock happened.
                 if (this.easterClicks >= 20)
                 {
-                    ((AudioSource)(this.audio)).Play();
+                    this.audio.Play();
                     this.easterClicks = 0;
                     PlayerPrefs.SetInt("UnlockAllLevels", 1);
-                    a = 0.5F;
-                    x = this.easterEgg.guiTexture.color;
-                    x.a = a;
-                    this.easterEgg.guiTexture.color = x;
+                    color = this.easterEgg.guiTexture.color;
+                    color.a = 0.5F;
+                    this.easterEgg.guiTexture.color = color;
                 }
                 // Returning here keeps a counted tap from reaching the reset at the end of the
                 // method.

@@ -38,8 +38,8 @@ public class CongratulationsScript : MonoBehaviour
 		exiting = false;
 		// Scale against a 1280x720 layout; at 1920 pixels wide multiX is 1.5, so the 192 title
 		// font becomes 288.
-		multiX = Camera.main.pixelWidth / (float)1280;
-		multiY = Camera.main.pixelHeight / (float)720;
+		multiX = Camera.main.pixelWidth / 1280f;
+		multiY = Camera.main.pixelHeight / 720f;
 		congratulations = GameObject.Find("Congratulations");
 		completed = GameObject.Find("Completed");
 		unlocked = GameObject.Find("Unlocked");
@@ -61,14 +61,14 @@ public class CongratulationsScript : MonoBehaviour
 	{
 		// "Negro" starts opaque and loses one alpha unit per second, so the fade-in takes about
 		// one second; setting exiting reverses it.
-		if (!exiting && negro.guiTexture.color.a > (float)0)
+		if (!exiting && negro.guiTexture.color.a > 0)
 		{
 			float fadeIn = Mathf.Max(0, negro.guiTexture.color.a - Time.deltaTime);
 			Color fadeInColor = negro.guiTexture.color;
 			fadeInColor.a = fadeIn;
 			negro.guiTexture.color = fadeInColor;
 		}
-		if (exiting && negro.guiTexture.color.a < (float)1)
+		if (exiting && negro.guiTexture.color.a < 1)
 		{
 			float fadeOut = Mathf.Min(1, negro.guiTexture.color.a + Time.deltaTime);
 			Color fadeOutColor = negro.guiTexture.color;

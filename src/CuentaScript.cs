@@ -27,8 +27,8 @@ public class CuentaScript : MonoBehaviour
 	
 	public virtual  void Start()
 	{
-		multiX = Camera.main.pixelWidth / (float)1280;
-		multiY = Camera.main.pixelHeight / (float)720;
+		multiX = Camera.main.pixelWidth / 1280f;
+		multiY = Camera.main.pixelHeight / 720f;
 		InvokeRepeating("timer", 1, 1);
 	}
 	

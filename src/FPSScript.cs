@@ -50,7 +50,7 @@ public class FPSScript : MonoBehaviour
 		}
 		// Bottom-left corner: y = pixelHeight - 55 leaves 5 pixels below the 50-pixel-high window.
 		startRect = new Rect(5, Camera.main.pixelHeight - 55, 75, 50);
-		InvokeRepeating("calcular", 1, 1f * frequency);
+		InvokeRepeating("calcular", 1, frequency);
 	}
 	
 	public virtual  void calcular()
@@ -61,9 +61,9 @@ public class FPSScript : MonoBehaviour
 		frames = 0;
 		time = 0;
 		// Up to 15 is red, above 15 and under 30 yellow, 30 or more green.
-		if (fps < (float)30)
+		if (fps < 30)
 		{
-			if (fps <= (float)15)
+			if (fps <= 15)
 			{
 				color = Color.red;
 			}

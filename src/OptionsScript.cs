@@ -121,12 +121,9 @@ public class OptionsScript : MonoBehaviour
 		this.negro = GameObject.Find("Negro");
 		// The screen starts fully black. Update then lowers alpha by one unit per second, so the
 		// fade-in takes about one second.
-		int alpha = 1;
 		Color color = this.negro.guiTexture.color;
-		float newAlpha;
-		color.a = newAlpha = alpha;
-		Color newColor;
-		this.negro.guiTexture.color = newColor = color;
+		color.a = 1;
+		this.negro.guiTexture.color = color;
 		this.exiting = false;
 		// Order matters here. The objects must be found before escalarFuentes and rellenarOpciones
 		// use them.
@@ -143,7 +140,6 @@ public class OptionsScript : MonoBehaviour
 	public virtual void cogerGameObjects()
 	{
 		int i;
-		i = default(int);
 		this.lblSFX = GameObject.Find("SoundEffects");
 		this.lblMM = GameObject.Find("MusicMenu");
 		this.lblMIG = GameObject.Find("MusicInGame");
@@ -193,8 +189,8 @@ public class OptionsScript : MonoBehaviour
 		// Fonts scale against a 1280x720 reference. For example, a width of 1920 gives multiX 1.5,
 		// so a 64 label becomes 96.
 		Camera.main.aspect = 1f;
-		this.multiX = Convert.ToSingle(Camera.main.pixelWidth) / 1280f;
-		this.multiY = Convert.ToSingle(Camera.main.pixelHeight) / 720f;
+		this.multiX = Camera.main.pixelWidth / 1280f;
+		this.multiY = Camera.main.pixelHeight / 720f;
 		this.lblSFX.guiText.fontSize = (int)(64 * this.multiX);
 		this.lblMM.guiText.fontSize = (int)(64 * this.multiX);
 		this.lblMIG.guiText.fontSize = (int)(64 * this.multiX);
@@ -231,7 +227,6 @@ public class OptionsScript : MonoBehaviour
 	public virtual void rellenarOpciones()
 	{
 		int i;
-		i = default(int);
 		i = 0;
 		// Segment i is lit when i < volume. A volume of 6 lights segments 0..5, 0 lights none and
 		// 10 lights all.
@@ -360,10 +355,8 @@ public class OptionsScript : MonoBehaviour
 			{
 				float fadeInAlpha = Mathf.Max(0, this.negro.guiTexture.color.a - Time.deltaTime);
 				Color fadeInColor = this.negro.guiTexture.color;
-				float fadeInValue;
-				fadeInColor.a = fadeInValue = fadeInAlpha;
-				Color fadeInResult;
-				this.negro.guiTexture.color = fadeInResult = fadeInColor;
+				fadeInColor.a = fadeInAlpha;
+				this.negro.guiTexture.color = fadeInColor;
 			}
 		}
 		if (this.exiting)
@@ -372,10 +365,8 @@ public class OptionsScript : MonoBehaviour
 			{
 				float fadeOutAlpha = Mathf.Min(1, this.negro.guiTexture.color.a + Time.deltaTime);
 				Color fadeOutColor = this.negro.guiTexture.color;
-				float fadeOutValue;
-				fadeOutColor.a = fadeOutValue = fadeOutAlpha;
-				Color fadeOutResult;
-				this.negro.guiTexture.color = fadeOutResult = fadeOutColor;
+				fadeOutColor.a = fadeOutAlpha;
+				this.negro.guiTexture.color = fadeOutColor;
 			}
 		}
 		// Desktop uses the left mouse button. Handheld uses only the first touch, and only in its
@@ -407,7 +398,6 @@ public class OptionsScript : MonoBehaviour
 	public virtual void click(Vector3 pos)
 	{
 		int i;
-		i = default(int);
 		i = 0;
 		while (i < 10)
 		{

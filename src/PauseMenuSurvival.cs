@@ -27,8 +27,8 @@ public class PauseMenuSurvival : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		this.multiX = Convert.ToSingle(Camera.main.pixelWidth) / 1280f;
-		this.multiY = Convert.ToSingle(Camera.main.pixelHeight) / 720f;
+		this.multiX = Camera.main.pixelWidth / 1280f;
+		this.multiY = Camera.main.pixelHeight / 720f;
 		if (PlayerPrefs.GetString("Idioma") == "EN")
 		{
 			this.sPaused = "Paused";
@@ -51,10 +51,9 @@ public class PauseMenuSurvival : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool paused = true;
 		if (Input.GetKeyDown("escape"))
 		{
-			if (this.pauseEnabled == paused)
+			if (this.pauseEnabled)
 			{
 				this.unpause();
 			}
@@ -88,8 +87,7 @@ public class PauseMenuSurvival : MonoBehaviour
 	
 	public virtual void OnGUI()
 	{
-		bool paused = true;
-		if (this.pauseEnabled == paused)
+		if (this.pauseEnabled)
 		{
 			GUI.skin.box.font = this.pauseBoxFont;
 			GUI.skin.button.font = this.pauseButtonFont;
@@ -111,7 +109,7 @@ public class PauseMenuSurvival : MonoBehaviour
 				}
 				this.unpause();
 			}
-			if (GUI.Button(new Rect(Screen.width / 2 - 200 * this.multiX, (float) (Screen.height / 2), 400 * this.multiX, 100 * this.multiY), this.sRestart))
+			if (GUI.Button(new Rect(Screen.width / 2 - 200 * this.multiX, Screen.height / 2, 400 * this.multiX, 100 * this.multiY), this.sRestart))
 			{
 				// timeScale carries over into the next scene, so unpause has to run before the
 				// reload.
