@@ -82,9 +82,8 @@ public class AppStartScript : MonoBehaviour
 			{
 				// Clamps to exactly 1 instead of overshooting, then holds in state 1 until Start
 				// sets 2.
-				int max = 1;
 				Color color = botxoSplash.guiTexture.color;
-				color.a = max;
+				color.a = 1;
 				botxoSplash.guiTexture.color = color;
 				estado = 1;
 			}
@@ -102,9 +101,8 @@ public class AppStartScript : MonoBehaviour
 			}
 			else
 			{
-				int max = 0;
 				Color color = botxoSplash.guiTexture.color;
-				color.a = max;
+				color.a = 0;
 				botxoSplash.guiTexture.color = color;
 				estado = 3;
 			}

@@ -54,14 +54,14 @@ public class CambioMaterialScript : MonoBehaviour
 	
 	public virtual  void click( Vector3 posClick )
 	{
-		RaycastHit mywall;
-		mywall = new RaycastHit();
+		RaycastHit hit;
+		hit = new RaycastHit();
 		Ray ray = Camera.main.ScreenPointToRay(posClick);
 		int layerMask;
 		// Only colliders on this object's own layer are tested, and the hit must be this
 		// transform, so a same-layer object in front takes the tap.
 		layerMask = 1 << gameObject.layer;
-		if (Physics.Raycast(ray.origin, ray.direction, out mywall, 100, layerMask) && mywall.transform == transform)
+		if (Physics.Raycast(ray.origin, ray.direction, out hit, 100, layerMask) && hit.transform == transform)
 		{
 			actual++;
 			// Wraps from the last material back to the first.

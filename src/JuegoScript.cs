@@ -214,7 +214,7 @@ public class JuegoScript : MonoBehaviour
         musica = GameObject.Find("Musica");
         cargarOpciones();
         empezando = true;
-        InvokeRepeating("fadeMusica", (float)0, 0.02f);
+        InvokeRepeating("fadeMusica", 0, 0.02f);
         Camera.main.aspect = 1.7777778f;
         isDesktop = SystemInfo.deviceType == DeviceType.Desktop;
         isHandheld = SystemInfo.deviceType == DeviceType.Handheld;
@@ -225,10 +225,9 @@ public class JuegoScript : MonoBehaviour
         cargarDatosLevel();
         // Gravity scales with the level's Fisicas value: 100 gives -9.81, 50 gives about -4.9.
         // This must run after cargarDatosLevel, which overwrites the constructor default of 100.
-        float num = -0.0981f * nFisicas;
-        Vector3 vector = Physics.gravity;
-        vector.y = num;
-        Physics.gravity = vector;
+        Vector3 gravity = Physics.gravity;
+        gravity.y = -0.0981f * nFisicas;
+        Physics.gravity = gravity;
         cargarPool();
         cargarHUD();
         cargarLatas();
@@ -287,7 +286,7 @@ public class JuegoScript : MonoBehaviour
 
     public virtual void Update()
     {
-        UnityEngine.Touch[] touches;
+        Touch[] touches;
         int i;
         int index;
         // Physics steps at most 0.01 s and at least five times per rendered frame, so fast-moving
@@ -328,7 +327,7 @@ public class JuegoScript : MonoBehaviour
         else if (musica.audio.volume < volMIG * 0.1f)
         {
             musica.audio.volume = volMIG * 0.1f;
-            script = (MusicaScript)musica.gameObject.GetComponent(typeof(MusicaScript));
+            script = (MusicaScript)musica.GetComponent(typeof(MusicaScript));
             script.playNext();
             CancelInvoke();
         }
@@ -340,8 +339,6 @@ public class JuegoScript : MonoBehaviour
         string auxString1;
         Color colorTiempo;
         Rect inset;
-        character = 0;
-        auxString1 = string.Empty;
         hTiempo = new GameObject[2];
         hTiempo[0] = GameObject.Find("Tiempo1");
         hTiempo[1] = GameObject.Find("Tiempo2");
@@ -415,18 +412,17 @@ public class JuegoScript : MonoBehaviour
     {
         Ray ray;
         RaycastHit raycastHit;
-        int num;
+        int layerMask;
         LataScript script;
         nDisparos++;
         // Random.Range with int bounds excludes the upper bound, so sonidosDisparos needs at least
         // six clips (indices 0 to 5).
         audio.PlayOneShot(sonidosDisparos[UnityEngine.Random.Range(0, 6)]);
         ray = Camera.main.ScreenPointToRay(posClick);
-        raycastHit = default(RaycastHit);
-        num = 256;
+        layerMask = 256;
         // Layer mask 256 is layer 8, so only objects on that layer can be hit; the 0.5 radius
         // sphere cast makes a near miss still count, up to 10 units away.
-        if (Physics.SphereCast(ray.origin, 0.5f, ray.direction, out raycastHit, 10f, num))
+        if (Physics.SphereCast(ray.origin, 0.5f, ray.direction, out raycastHit, 10f, layerMask))
         {
             nAciertos++;
             UnityEngine.Object.Instantiate(prefabChispas, raycastHit.point, Quaternion.identity);
@@ -487,9 +483,6 @@ public class JuegoScript : MonoBehaviour
         string auxString;
         int character;
         int tiempoAux;
-        auxString = null;
-        character = default(int);
-        tiempoAux = default(int);
         tiempoAux = Mathf.FloorToInt(nTiempo);
         auxString = tiempoAux.ToString();
         // Leading zero keeps two digits, so 7 seconds shows "07". Times of 100 or more would show
@@ -504,8 +497,6 @@ public class JuegoScript : MonoBehaviour
         int index;
         int accuracyValue;
         Rect inset;
-        auxString = null;
-        index = default(int);
         auxString = nPuntos.ToString();
         for (index = 0; index < hPuntos.Length; index++) hPuntos[index].guiTexture.texture = texVacia;
         // Walks the digits right to left; digit index i sits 40 scaled pixels further left for
@@ -595,8 +586,6 @@ public class JuegoScript : MonoBehaviour
         int gap;
         Rect inset;
         Color color;
-        character = default(int);
-        auxString = string.Empty;
         auxString = puntos.ToString();
         if (puntos > 0) auxString = "+" + auxString;
         coordenadasPantalla = Camera.main.WorldToScreenPoint(posicion);

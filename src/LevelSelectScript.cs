@@ -33,10 +33,8 @@ public class LevelSelectScript : MonoBehaviour
 		multiX = Camera.main.pixelWidth / 1280f;
 		multiY = Camera.main.pixelHeight / 720f;
 		
-		int a = 1;
-		
 		Color c = negro.guiTexture.color;
-		c.a = a;
+		c.a = 1;
 		negro.guiTexture.color = c;
 		exiting = false;
 		levels = new GameObject[21];
@@ -102,9 +100,8 @@ public class LevelSelectScript : MonoBehaviour
 		      levels[i-1].guiTexture.texture = texCerrado;
 		      // Locked levels are drawn at 0.4 alpha; click treats alpha below 0.5 as locked, so
 		      // this value must stay under 0.5.
-		      float a = 0.4f;
 		      Color c = levels[i-1].guiTexture.color;
-		      c.a =a;
+		      c.a = 0.4f;
 		      levels[i-1].guiTexture.color = c;
 		    }
 		}

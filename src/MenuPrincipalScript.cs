@@ -33,9 +33,8 @@ public class MenuPrincipalScript : MonoBehaviour
 		volMusica = musica.audio.volume;
 		
 		negro = GameObject.Find ("Negro");
-		int a = 1;
 		Color c = negro.guiTexture.color;
-		c.a = a;
+		c.a = 1;
 		negro.guiTexture.color = c;
 		exiting = false;
 		cerrando = false;

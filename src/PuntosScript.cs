@@ -30,56 +30,48 @@ public class PuntosScript : MonoBehaviour
 
 	public virtual void Update()
 	{
-		estados expressionValue = estado;
-		if (expressionValue == estados.aparecer)
+		if (estado == estados.aparecer)
 		{
-			float num = guiTexture.pixelInset.height + 600 * multiY * Time.deltaTime;
 			Rect rect = guiTexture.pixelInset;
-			rect.height = num;
+			rect.height = guiTexture.pixelInset.height + 600 * multiY * Time.deltaTime;
 			guiTexture.pixelInset = rect;
-			float num3 = guiTexture.pixelInset.width + 600 * multiX * Time.deltaTime;
-			Rect rect4 = guiTexture.pixelInset;
-			rect4.width = num3;
-			guiTexture.pixelInset = rect4;
+			rect = guiTexture.pixelInset;
+			rect.width = guiTexture.pixelInset.width + 600 * multiX * Time.deltaTime;
+			guiTexture.pixelInset = rect;
 			// Only width is tested; height is snapped to its final size here too, so it may
 			// overshoot briefly before this branch runs.
 			if (!(guiTexture.pixelInset.width < 64 * multiX))
 			{
-				float num5 = 64 * multiY;
-				Rect rect7 = guiTexture.pixelInset;
-				rect7.height = num5;
-				guiTexture.pixelInset = rect7;
-				float num7 = 64 * multiX;
-				Rect rect10 = guiTexture.pixelInset;
-				rect10.width = num7;
-				guiTexture.pixelInset = rect10;
+				rect = guiTexture.pixelInset;
+				rect.height = 64 * multiY;
+				guiTexture.pixelInset = rect;
+				rect = guiTexture.pixelInset;
+				rect.width = 64 * multiX;
+				guiTexture.pixelInset = rect;
 				// Start height of the rise; the rise stops 96 reference pixels above it.
 				pos = (int) guiTexture.pixelInset.y;
 				estado = estados.subir;
 			}
 		}
-		else if (expressionValue == estados.subir)
+		else if (estado == estados.subir)
 		{
-			float num9 = guiTexture.pixelInset.y + 160 * multiY * Time.deltaTime;
-			Rect rect13 = guiTexture.pixelInset;
-			rect13.y = num9;
-			guiTexture.pixelInset = rect13;
+			Rect rect = guiTexture.pixelInset;
+			rect.y = guiTexture.pixelInset.y + 160 * multiY * Time.deltaTime;
+			guiTexture.pixelInset = rect;
 			if (!(guiTexture.pixelInset.y < pos + 96 * multiY))
 			{
 				estado = estados.desaparecer;
 			}
 		}
-		else if (expressionValue == estados.desaparecer)
+		else if (estado == estados.desaparecer)
 		{
-			float num11 = guiTexture.pixelInset.y + 160 * multiY * Time.deltaTime;
-			Rect rect16 = guiTexture.pixelInset;
-			rect16.y = num11;
-			guiTexture.pixelInset = rect16;
+			Rect rect = guiTexture.pixelInset;
+			rect.y = guiTexture.pixelInset.y + 160 * multiY * Time.deltaTime;
+			guiTexture.pixelInset = rect;
 			// Alpha drops 3.33 per second, so a fully opaque badge is gone in about 0.3 s. Alpha
 			// is not restored on enable: mostrarPuntos sets it and the size back on reuse.
-			float num13 = guiTexture.color.a - 3.33f * Time.deltaTime;
 			Color color = guiTexture.color;
-			color.a = num13;
+			color.a = guiTexture.color.a - 3.33f * Time.deltaTime;
 			guiTexture.color = color;
 			if (!(guiTexture.color.a > 0))
 			{

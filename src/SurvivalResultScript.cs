@@ -58,18 +58,15 @@ public class SurvivalResultScript : MonoBehaviour
 	{
 		if (!pantallaMostrada)
 		{
-			float num = guiTexture.color.a + Time.deltaTime;
-			Color color = guiTexture.color;
-			color.a = num;
-			guiTexture.color = color;
-			float num3 = selloMenu.guiTexture.color.a + Time.deltaTime;
-			Color color4 = selloMenu.guiTexture.color;
-			color4.a = num3;
-			selloMenu.guiTexture.color = color4;
-			float num5 = selloRestart.guiTexture.color.a + Time.deltaTime;
-			Color color7 = selloRestart.guiTexture.color;
-			color7.a = num5;
-			selloRestart.guiTexture.color = color7;
+			Color colorFondo = guiTexture.color;
+			colorFondo.a = guiTexture.color.a + Time.deltaTime;
+			guiTexture.color = colorFondo;
+			Color colorMenu = selloMenu.guiTexture.color;
+			colorMenu.a = selloMenu.guiTexture.color.a + Time.deltaTime;
+			selloMenu.guiTexture.color = colorMenu;
+			Color colorRestart = selloRestart.guiTexture.color;
+			colorRestart.a = selloRestart.guiTexture.color.a + Time.deltaTime;
+			selloRestart.guiTexture.color = colorRestart;
 			// Buttons fade at the same rate; the count-up starts once the panel reaches half
 			// opacity.
 			pantallaMostrada = !(guiTexture.color.a < 0.5f);
@@ -84,16 +81,16 @@ public class SurvivalResultScript : MonoBehaviour
 		{
 			// Count-up speed in points per second, half the score clamped to 500..1000, so a
 			// 600-point score counts at 500/s and takes about 1.2 s.
-			int num7 = Mathf.Clamp(puntos / 2, 500, 1000);
+			int velocidad = Mathf.Clamp(puntos / 2, 500, 1000);
 			// Snap to the exact score once the next step would reach it, and stop the tick sound.
-			if (puntos0 >= puntos - num7 * Time.deltaTime)
+			if (puntos0 >= puntos - velocidad * Time.deltaTime)
 			{
 				puntos0 = puntos;
 				CancelInvoke("sonidoPuntos");
 			}
 			else
 			{
-				puntos0 += num7 * Time.deltaTime;
+				puntos0 += velocidad * Time.deltaTime;
 			}
 			puntuacion.guiText.text = Mathf.FloorToInt(puntos0).ToString();
 			// After hiScore becomes puntos this test fails again, so the new-record sound and text

@@ -23,7 +23,7 @@ public class SurvivalScript : MonoBehaviour
 
     public virtual void cargarLatas()
     {
-        float num = -4f;
+        float locationX = -4f;
         // Nine slots put a limit on cans. nuevaLata writes to index nLatas, so timer stops adding
         // cans once all nine are in play.
         this.hLatas = new GameObject[9];
@@ -32,9 +32,9 @@ public class SurvivalScript : MonoBehaviour
         {
             // Spreads the cans evenly across x from -4 to 4, leaving out both ends. With three
             // cans the step is 8 / 4 = 2, which gives x = -2, 0 and 2.
-            num += 8f / (((float) this.nLatas) + 1f);
-            this.hLatas[i] = (GameObject) UnityEngine.Object.Instantiate(this.prefabLata, new Vector3(num, 4f, -6f), UnityEngine.Random.rotation);
-            this.hSombras[i] = (GameObject) UnityEngine.Object.Instantiate(this.prefabSombra, new Vector3(num, 4f, -6f), UnityEngine.Quaternion.AngleAxis(90f, UnityEngine.Vector3.right));
+            locationX += 8f / (this.nLatas + 1f);
+            this.hLatas[i] = (GameObject) UnityEngine.Object.Instantiate(this.prefabLata, new Vector3(locationX, 4f, -6f), UnityEngine.Random.rotation);
+            this.hSombras[i] = (GameObject) UnityEngine.Object.Instantiate(this.prefabSombra, new Vector3(locationX, 4f, -6f), Quaternion.AngleAxis(90f, Vector3.right));
             this.hSombras[i].layer = 10;
             // Gravity stays off until empezar turns it on after the countdown, so the cans hang
             // where they were created.
@@ -52,8 +52,8 @@ public class SurvivalScript : MonoBehaviour
         this.af = PlayerPrefs.GetInt("AF", 0);
         this.vsync = PlayerPrefs.GetInt("VSync", 0);
         this.send = PlayerPrefs.GetInt("SEND", 0);
-        this.audio.volume = ((float) this.volSFX) * 0.1f;
-        this.musica.audio.volume = ((float) this.volMIG) * 0.1f;
+        this.audio.volume = this.volSFX * 0.1f;
+        this.musica.audio.volume = this.volMIG * 0.1f;
         if (this.af == 1)
         {
             QualitySettings.anisotropicFiltering = AnisotropicFiltering.Enable;
@@ -72,7 +72,7 @@ public class SurvivalScript : MonoBehaviour
         this.poolCarteles = new GameObject[50];
         for (int i = 0; i < this.poolCarteles.Length; i++)
         {
-            this.poolCarteles[i] = (GameObject) UnityEngine.Object.Instantiate(this.prefabPuntos, new Vector3((float) 0f, (float) 0f, (float) -100f), Quaternion.identity);
+            this.poolCarteles[i] = (GameObject) UnityEngine.Object.Instantiate(this.prefabPuntos, new Vector3(0f, 0f, -100f), Quaternion.identity);
             this.poolCarteles[i].SetActive(false);
         }
         this.lastPool = -1;
@@ -89,7 +89,7 @@ public class SurvivalScript : MonoBehaviour
         // so every value from 0 to 999,999,999 becomes nine characters. Example: 42 is below seven
         // of those powers and becomes "42xxxxxxx". A hiScore of ten digits or more gets no padding
         // and shows only its first nine digits.
-        for (index = 10; index <= 0x5f5e100; index *= 10)
+        for (index = 10; index <= 100000000; index *= 10)
         {
             if (SurvivalScript.hiScore < index)
             {
@@ -117,22 +117,18 @@ public class SurvivalScript : MonoBehaviour
             this.hPuntos[index].layer = 10;
             this.hPuntos[index].transform.position = new Vector3(1f, 1f, 0f);
             this.hPuntos[index].transform.lossyScale.Set(0f, 0f, 0f);
-            float height = 56f * this.multiY;
-            Rect rect1 = this.hPuntos[index].guiTexture.pixelInset;
-            rect1.height = height;
-            this.hPuntos[index].guiTexture.pixelInset = rect1;
-            float width = 48f * this.multiX;
-            Rect rect2 = this.hPuntos[index].guiTexture.pixelInset;
-            rect2.width = width;
-            this.hPuntos[index].guiTexture.pixelInset = rect2;
-            float x = -55f * this.multiX;
-            Rect rect3 = this.hPuntos[index].guiTexture.pixelInset;
-            rect3.x = x;
-            this.hPuntos[index].guiTexture.pixelInset = rect3;
-            float y = -60f * this.multiY;
-            Rect rect4 = this.hPuntos[index].guiTexture.pixelInset;
-            rect4.y = y;
-            this.hPuntos[index].guiTexture.pixelInset = rect4;
+            Rect inset = this.hPuntos[index].guiTexture.pixelInset;
+            inset.height = 56f * this.multiY;
+            this.hPuntos[index].guiTexture.pixelInset = inset;
+            inset = this.hPuntos[index].guiTexture.pixelInset;
+            inset.width = 48f * this.multiX;
+            this.hPuntos[index].guiTexture.pixelInset = inset;
+            inset = this.hPuntos[index].guiTexture.pixelInset;
+            inset.x = -55f * this.multiX;
+            this.hPuntos[index].guiTexture.pixelInset = inset;
+            inset = this.hPuntos[index].guiTexture.pixelInset;
+            inset.y = -60f * this.multiY;
+            this.hPuntos[index].guiTexture.pixelInset = inset;
         }
         this.actualizarHUD();
     }
@@ -155,11 +151,11 @@ public class SurvivalScript : MonoBehaviour
         this.nDisparos++;
         this.audio.PlayOneShot(this.sonidosDisparos[UnityEngine.Random.Range(0, 6)]);
         RaycastHit info = new RaycastHit();
-        Ray ray = UnityEngine.Camera.main.ScreenPointToRay(posClick);
+        Ray ray = Camera.main.ScreenPointToRay(posClick);
         // 0x100 is layer 8, so only the cans on that layer can be hit. acabarPartida takes that
         // same bit out of the camera's culling mask.
         int layerMask = 0x100;
-        if (UnityEngine.Physics.SphereCast(ray.origin, 0.5f, ray.direction, out info, 10f, layerMask))
+        if (Physics.SphereCast(ray.origin, 0.5f, ray.direction, out info, 10f, layerMask))
         {
             this.nAciertos++;
             UnityEngine.Object.Instantiate(this.prefabChispas, info.point, Quaternion.identity);
@@ -202,9 +198,8 @@ public class SurvivalScript : MonoBehaviour
         // Gravity scales with nFisicas, which moves from 40 to 100: 40 gives -3.924 and 100 gives
         // -9.81. The timer runs every 0.2 s and adds 1, so the climb from 40 to full gravity takes
         // 12 seconds of game time.
-        float num = -0.0981f * this.nFisicas;
         Vector3 gravity = Physics.gravity;
-        float num2 = gravity.y = num;
+        gravity.y = -0.0981f * this.nFisicas;
         Physics.gravity = gravity;
         // nTiempo counts in timer ticks. When it reaches 20 it resets and a new can comes in, while
         // a slot is free. Each dropped can also resets it in quitarPuntos.
@@ -238,22 +233,21 @@ public class SurvivalScript : MonoBehaviour
         this.musica = GameObject.Find("Musica");
         this.cargarOpciones();
         this.empezando = true;
-        this.InvokeRepeating("fadeMusica", (float) 0f, 0.02f);
+        this.InvokeRepeating("fadeMusica", 0f, 0.02f);
         // HUD positions are designed for 1280x720. multiX and multiY scale them to the camera's
         // pixel size.
         Camera.main.aspect = 1.7777778f;
         this.isDesktop = SystemInfo.deviceType == DeviceType.Desktop;
         this.isHandheld = SystemInfo.deviceType == DeviceType.Handheld;
-        this.multiX = ((float) Camera.main.pixelWidth) / 1280f;
-        this.multiY = ((float) Camera.main.pixelHeight) / 720f;
+        this.multiX = Camera.main.pixelWidth / 1280f;
+        this.multiY = Camera.main.pixelHeight / 720f;
         SurvivalScript.nPuntos = 0;
         this.bJuego = false;
         this.cargarDatosLevel();
         // This sets the starting gravity from the nFisicas value that cargarDatosLevel just
         // loaded.
-        float num = -0.0981f * this.nFisicas;
         Vector3 gravity = Physics.gravity;
-        float num2 = gravity.y = num;
+        gravity.y = -0.0981f * this.nFisicas;
         Physics.gravity = gravity;
         this.cargarPool();
         this.cargarHUD();
@@ -268,9 +262,8 @@ public class SurvivalScript : MonoBehaviour
 
     public virtual void actualizarHUD()
     {
-        string str = null;
-        int index = 0;
-        str = SurvivalScript.nPuntos.ToString();
+        string str = SurvivalScript.nPuntos.ToString();
+        int index;
         for (index = 0; index < this.hPuntos.Length; index++)
         {
             this.hPuntos[index].guiTexture.texture = this.texVacia;
@@ -282,30 +275,25 @@ public class SurvivalScript : MonoBehaviour
         for (index = str.Length - 1; index >= 0; index--)
         {
             this.hPuntos[index].transform.position = new Vector3(1f, 1f, 0f);
-            float height = 56f * this.multiY;
-            Rect rect1 = this.hPuntos[index].guiTexture.pixelInset;
-            rect1.height = height;
-            this.hPuntos[index].guiTexture.pixelInset = rect1;
-            float width = 48f * this.multiX;
-            Rect rect2 = this.hPuntos[index].guiTexture.pixelInset;
-            rect2.width = width;
-            this.hPuntos[index].guiTexture.pixelInset = rect2;
-            float x = (-15f - (40f * (str.Length - index))) * this.multiX;
-            Rect rect3 = this.hPuntos[index].guiTexture.pixelInset;
-            rect3.x = x;
-            this.hPuntos[index].guiTexture.pixelInset = rect3;
-            float y = -60f * this.multiY;
-            Rect rect4 = this.hPuntos[index].guiTexture.pixelInset;
-            rect4.y = y;
-            this.hPuntos[index].guiTexture.pixelInset = rect4;
+            Rect inset = this.hPuntos[index].guiTexture.pixelInset;
+            inset.height = 56f * this.multiY;
+            this.hPuntos[index].guiTexture.pixelInset = inset;
+            inset = this.hPuntos[index].guiTexture.pixelInset;
+            inset.width = 48f * this.multiX;
+            this.hPuntos[index].guiTexture.pixelInset = inset;
+            inset = this.hPuntos[index].guiTexture.pixelInset;
+            inset.x = (-15f - (40f * (str.Length - index))) * this.multiX;
+            this.hPuntos[index].guiTexture.pixelInset = inset;
+            inset = this.hPuntos[index].guiTexture.pixelInset;
+            inset.y = -60f * this.multiY;
+            this.hPuntos[index].guiTexture.pixelInset = inset;
             this.hPuntos[index].guiTexture.texture = this.texturaNumero(int.Parse(str.Substring(index, 1)), 0);
             // The Score label is placed 55 scaled pixels right of each digit in turn. Because the
             // loop counts down, index 0, the leftmost digit, is the last one written, so the label
             // ends up beside the first digit.
-            float num6 = this.hPuntos[index].guiTexture.pixelInset.x + (55f * this.multiX);
-            Rect rect5 = this.hScore.guiTexture.pixelInset;
-            rect5.x = num6;
-            this.hScore.guiTexture.pixelInset = rect5;
+            inset = this.hScore.guiTexture.pixelInset;
+            inset.x = this.hPuntos[index].guiTexture.pixelInset.x + (55f * this.multiX);
+            this.hScore.guiTexture.pixelInset = inset;
         }
     }
 
@@ -354,9 +342,8 @@ public class SurvivalScript : MonoBehaviour
                 this.puntosSumar = 1;
                 this.nTiempo = 0f;
                 this.nFisicas = 40f;
-                float num = -0.0981f * this.nFisicas;
                 Vector3 gravity = Physics.gravity;
-                float num2 = gravity.y = num;
+                gravity.y = -0.0981f * this.nFisicas;
                 Physics.gravity = gravity;
             }
             else
@@ -374,25 +361,24 @@ public class SurvivalScript : MonoBehaviour
     {
         // The slot index is taken before the wait, and nLatas goes up only after the can exists.
         // Without this, Update would loop over a slot that is still null.
-        int num = this.nLatas;
+        int slot = this.nLatas;
         // This is the int overload of Random.Range, so the new can's x is a whole number from -4
         // to 3.
         float posX = UnityEngine.Random.Range(-4, 4);
         this.audio.PlayOneShot(this.sonidoNuevaLata);
         yield return new WaitForSeconds(0.6f);
         this.nFisicas = 40f;
-        float num2 = -0.0981f * this.nFisicas;
         Vector3 gravity = Physics.gravity;
-        gravity.y = num2;
+        gravity.y = -0.0981f * this.nFisicas;
         Physics.gravity = gravity;
-        this.hLatas[num] = (GameObject) UnityEngine.Object.Instantiate(this.prefabLata, new Vector3(posX, 4.2f, -6f), UnityEngine.Random.rotation);
-        this.hSombras[num] = (GameObject) UnityEngine.Object.Instantiate(this.prefabSombra, new Vector3(posX, 4.2f, -6f), Quaternion.AngleAxis(90f, Vector3.right));
+        this.hLatas[slot] = (GameObject) UnityEngine.Object.Instantiate(this.prefabLata, new Vector3(posX, 4.2f, -6f), UnityEngine.Random.rotation);
+        this.hSombras[slot] = (GameObject) UnityEngine.Object.Instantiate(this.prefabSombra, new Vector3(posX, 4.2f, -6f), Quaternion.AngleAxis(90f, Vector3.right));
         this.nLatas++;
-        this.hSombras[num].layer = 10;
+        this.hSombras[slot].layer = 10;
         // The new can is held in place for 0.4 s before it starts falling.
-        this.hLatas[num].rigidbody.useGravity = false;
+        this.hLatas[slot].rigidbody.useGravity = false;
         yield return new WaitForSeconds(0.4f);
-        this.hLatas[num].rigidbody.useGravity = true;
+        this.hLatas[slot].rigidbody.useGravity = true;
     }
 
     public virtual void fadeMusica()
@@ -405,13 +391,13 @@ public class SurvivalScript : MonoBehaviour
                 // which is two seconds to fade all the way out. When the countdown ends, the
                 // volume goes straight back up, the next track starts, and every invoke on this
                 // object is cancelled. If volMIG is 0, the first call already takes that branch.
-                this.musica.audio.volume = Mathf.Max((float) 0f, (float) (this.musica.audio.volume - ((this.volMIG * 0.1f) * 0.01f)));
+                this.musica.audio.volume = Mathf.Max(0f, this.musica.audio.volume - this.volMIG * 0.1f * 0.01f);
             }
         }
         else if (this.musica.audio.volume < (this.volMIG * 0.1f))
         {
             this.musica.audio.volume = this.volMIG * 0.1f;
-            MusicaScript script = (MusicaScript) this.musica.gameObject.GetComponent(typeof(MusicaScript));
+            MusicaScript script = (MusicaScript) this.musica.GetComponent(typeof(MusicaScript));
             script.playNext();
             this.CancelInvoke();
         }
@@ -419,77 +405,71 @@ public class SurvivalScript : MonoBehaviour
 
     public virtual void mostrarPuntos(int puntos, Vector3 posicion)
     {
-        int num4;
-        string str = string.Empty;
-        Vector3 vector = UnityEngine.Camera.main.WorldToScreenPoint(posicion);
-        GameObject[] objArray = null;
-        str = puntos.ToString();
+        int character;
+        string str = puntos.ToString();
+        Vector3 coordenadasPantalla = Camera.main.WorldToScreenPoint(posicion);
+        GameObject[] listaCarteles;
         if (puntos > 0)
         {
             str = "+" + str;
         }
-        objArray = new GameObject[str.Length];
-        objArray[0] = this.cogerCartelito();
+        listaCarteles = new GameObject[str.Length];
+        listaCarteles[0] = this.cogerCartelito();
         if (puntos > 0)
         {
-            objArray[0].guiTexture.texture = this.texPlus;
-            for (num4 = 1; num4 < str.Length; num4++)
+            listaCarteles[0].guiTexture.texture = this.texPlus;
+            for (character = 1; character < str.Length; character++)
             {
-                objArray[num4] = this.cogerCartelito();
-                objArray[num4].guiTexture.texture = this.texturaNumero(int.Parse(str.Substring(num4, 1)), 1);
+                listaCarteles[character] = this.cogerCartelito();
+                listaCarteles[character].guiTexture.texture = this.texturaNumero(int.Parse(str.Substring(character, 1)), 1);
             }
         }
         else
         {
-            objArray[0].guiTexture.texture = this.texMinus;
-            for (num4 = 1; num4 < str.Length; num4++)
+            listaCarteles[0].guiTexture.texture = this.texMinus;
+            for (character = 1; character < str.Length; character++)
             {
-                objArray[num4] = this.cogerCartelito();
-                objArray[num4].guiTexture.texture = this.texturaNumero(int.Parse(str.Substring(num4, 1)), -1);
+                listaCarteles[character] = this.cogerCartelito();
+                listaCarteles[character].guiTexture.texture = this.texturaNumero(int.Parse(str.Substring(character, 1)), -1);
             }
         }
         // The popup is offset 48 scaled pixels up and to the right of the can. It flips below the
         // can or to the left when it would go off the top or right edge of the screen.
-        int num = (int) (48f * this.multiY);
-        vector.y += num;
-        if (vector.y > (Screen.height - (64f * this.multiY)))
+        int gap = (int) (48f * this.multiY);
+        coordenadasPantalla.y += gap;
+        if (coordenadasPantalla.y > (Screen.height - (64f * this.multiY)))
         {
-            vector.y -= num * 2;
+            coordenadasPantalla.y -= gap * 2;
         }
-        vector.x += num;
-        if (vector.x > (Screen.width - ((64f * this.multiX) * objArray.Length)))
+        coordenadasPantalla.x += gap;
+        if (coordenadasPantalla.x > (Screen.width - ((64f * this.multiX) * listaCarteles.Length)))
         {
-            vector.x -= num + (num * objArray.Length);
+            coordenadasPantalla.x -= gap + (gap * listaCarteles.Length);
         }
-        for (num4 = 0; num4 < objArray.Length; num4++)
+        for (character = 0; character < listaCarteles.Length; character++)
         {
-            vector.x += num;
-            float x = vector.x;
-            Rect rect1 = objArray[num4].guiTexture.pixelInset;
-            rect1.x = x;
-            objArray[num4].guiTexture.pixelInset = rect1;
-            float y = vector.y;
-            Rect rect2 = objArray[num4].guiTexture.pixelInset;
-            rect2.y = y;
-            objArray[num4].guiTexture.pixelInset = rect2;
+            coordenadasPantalla.x += gap;
+            Rect inset = listaCarteles[character].guiTexture.pixelInset;
+            inset.x = coordenadasPantalla.x;
+            listaCarteles[character].guiTexture.pixelInset = inset;
+            inset = listaCarteles[character].guiTexture.pixelInset;
+            inset.y = coordenadasPantalla.y;
+            listaCarteles[character].guiTexture.pixelInset = inset;
             // Each label starts out 4x4 at full alpha. Scaling and fading are left to the label
             // prefab.
-            int height = 4;
-            Rect rect3 = objArray[num4].guiTexture.pixelInset;
-            rect3.height = height;
-            objArray[num4].guiTexture.pixelInset = rect3;
-            int width = 4;
-            Rect rect4 = objArray[num4].guiTexture.pixelInset;
-            rect4.width = width;
-            objArray[num4].guiTexture.pixelInset = rect4;
-            int num9 = 1;
-            Color color = objArray[num4].guiTexture.color;
-            float num10 = color.a = num9;
-            objArray[num4].guiTexture.color = color;
+            inset = listaCarteles[character].guiTexture.pixelInset;
+            inset.height = 4;
+            listaCarteles[character].guiTexture.pixelInset = inset;
+            inset = listaCarteles[character].guiTexture.pixelInset;
+            inset.width = 4;
+            listaCarteles[character].guiTexture.pixelInset = inset;
+            Color color = listaCarteles[character].guiTexture.color;
+            color.a = 1;
+            listaCarteles[character].guiTexture.color = color;
         }
     }
 
-    public virtual UnityEngine.GameObject cogerCartelito()
+    public virtual GameObject cogerCartelito()
     {
         // The pool works as a ring of 50 labels. Once it wraps, the oldest label is reused even if
         // it is still showing.
@@ -504,7 +484,6 @@ public class SurvivalScript : MonoBehaviour
 
     public virtual Texture2D texturaNumero(int num, int tipo)
     {
-        Texture2D texd = this.texVacia;
         // Negative values use only the texR1 and texR0 textures. A deduction of 10 therefore shows
         // as a minus sign, a 1 and a 0.
         if (tipo < 0)
@@ -557,7 +536,7 @@ public class SurvivalScript : MonoBehaviour
         }
         if (tipo <= 0)
         {
-            return texd;
+            return this.texVacia;
         }
         switch (num)
         {
@@ -643,9 +622,8 @@ public class SurvivalScript : MonoBehaviour
             // zero it is left alone.
             if ((j >= this.nVidas) && (this.hLives[j].guiTexture.color.a > 0f))
             {
-                float num3 = this.hLives[j].guiTexture.color.a - (Time.deltaTime / 2f);
                 Color color = this.hLives[j].guiTexture.color;
-                float num4 = color.a = num3;
+                color.a = this.hLives[j].guiTexture.color.a - (Time.deltaTime / 2f);
                 this.hLives[j].guiTexture.color = color;
             }
         }
@@ -654,7 +632,7 @@ public class SurvivalScript : MonoBehaviour
     public virtual void writeDebugData()
     {
         this.totTime = Time.time - this.startTime;
-        PlayerPrefs.SetString("DebugData", PlayerPrefs.GetString("DebugData", string.Empty) + "Survival: points " + SurvivalScript.nPuntos + ", shots " + this.nDisparos + ", hits " + this.nAciertos + ", accuracy " + this.nPorcentaje + "%, drops " + this.nCaidas + ", fps " + (((float) this.contFrames) / this.totTime) + ", res " + this.res + ", aa " + this.aa + ", af " + this.af + ", vsync " + this.vsync + "\n");
+        PlayerPrefs.SetString("DebugData", PlayerPrefs.GetString("DebugData", string.Empty) + "Survival: points " + SurvivalScript.nPuntos + ", shots " + this.nDisparos + ", hits " + this.nAciertos + ", accuracy " + this.nPorcentaje + "%, drops " + this.nCaidas + ", fps " + (this.contFrames / this.totTime) + ", res " + this.res + ", aa " + this.aa + ", af " + this.af + ", vsync " + this.vsync + "\n");
         PlayerPrefs.Save();
     }
 
