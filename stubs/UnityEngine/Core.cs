@@ -43,7 +43,6 @@ namespace UnityEngine
 		/// <summary>A template kept out of the scene, as a prefab: never found, never updated.</summary>
 		public static GameObject Prefab(string name) { return new GameObject(name, false); }
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && inScene && !destroyed && (up == null || up.activeInHierarchy); } }
 
